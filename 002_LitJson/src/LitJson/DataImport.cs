@@ -1,0 +1,8 @@
+namespace LitJson {
+
+	/// <summary>
+	/// Converts a parsed JSON value of type TJson into TValue.
+	/// </summary>
+	public delegate TValue ImporterFunc<TJson,TValue> (TJson input);
+	internal delegate object ImporterFunc (object input);
+}
