@@ -4,7 +4,7 @@ public class ButtonItem : UnityEngine.MonoBehaviour
     [System.NonSerialized]
     public static bool lockbutton;
     private TotalMoneyScript totalmoneyscript;
-    private SelectItem selectitem;
+    private LockableShopItemButton selectitem;
     private StoreData storedata;
     private ButtonItem buttonitem;
     public bool CancelPopUp;
@@ -104,12 +104,12 @@ public class ButtonItem : UnityEngine.MonoBehaviour
 
     public virtual void BuyItem()
     {
-        selectitem = CurrentItem.GetComponent("SelectItem") as SelectItem;
+        selectitem = CurrentItem.GetComponent("LockableShopItemButton") as LockableShopItemButton;
         PopUpText.guiText.text = "确定购买" + "\n" + CurrentName + " 价格" + CurrentPrice + "金子";
         PopUp.SetActive(true);
         // Clears the shop-wide lock on item selection while the purchase popup is shown;
         // UnlockAllButton sets it back after confirm or cancel.
-        SelectItem.lockbutton = false;
+        LockableShopItemButton.lockbutton = false;
     }
 
     public virtual void PopUpConfirm()
@@ -143,7 +143,7 @@ public class ButtonItem : UnityEngine.MonoBehaviour
     public virtual void UnlockAllButton()
     {
         lockbutton = true;
-        SelectItem.lockbutton = true;
+        LockableShopItemButton.lockbutton = true;
         UnityEngine.Debug.Log("ALL lockbutton set true");
     }
 
@@ -153,7 +153,7 @@ public class ButtonItem : UnityEngine.MonoBehaviour
         gameObject.guiTexture.texture = activatebutton[1];
         yield return new UnityEngine.WaitForSeconds(0.1f);
         gameObject.guiTexture.texture = activatebutton[0];
-        selectitem = CurrentItem.GetComponent("SelectItem") as SelectItem;
+        selectitem = CurrentItem.GetComponent("LockableShopItemButton") as LockableShopItemButton;
         UnityEngine.Color fxColor = EquipedFX.guiTexture.color;
         fxColor.a = 0.5f;
         EquipedFX.guiTexture.color = fxColor;
@@ -162,7 +162,7 @@ public class ButtonItem : UnityEngine.MonoBehaviour
         // popup only advises choosing another item.
         if (CurrentAmount <= 0)
         {
-            SelectItem.lockbutton = false;
+            LockableShopItemButton.lockbutton = false;
             PopUpText.guiText.text = "物品数量：0" + "\n" + "建议装备其他物品";
             PopUp.SetActive(true);
         }
@@ -180,7 +180,7 @@ public class ButtonItem : UnityEngine.MonoBehaviour
             else
                 if (Key)
                     yield break;
-        selectitem = CurrentItem.GetComponent("SelectItem") as SelectItem;
+        selectitem = CurrentItem.GetComponent("LockableShopItemButton") as LockableShopItemButton;
         selectitem.EquipItem();
     }
 

@@ -160,19 +160,19 @@ public class FacebookScript : MonoBehaviour
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.zombiegame&hl=en");
 
 			//show and say we gave reward
-			if (storedata.WeiboDone == false)
+			if (storedata.RateUsGooglePlayDone == false)
 			{
 				yield return new WaitForSeconds(1);
 				PopUp.SetActive(true);
 				PopUpText.guiText.text = "thanks for your rating" + "\n" + "you got 5000 gold!";
-				storedata.WeiboDone = true;
+				storedata.RateUsGooglePlayDone = true;
 				totalmoneyscript.PurchaseItem(-5000);
 				storedata.Save();
 				lobbyreader.FacebookAddMoney();
 				Debug.Log("Give gold for a Weibo like");
 			}
 			
-			else if (storedata.WeiboDone == localacquired) Debug.Log("You already Rate us GooglePlay");
+			else if (storedata.RateUsGooglePlayDone == localacquired) Debug.Log("You already Rate us GooglePlay");
 			
 			LockButton = false;
 			yield break;

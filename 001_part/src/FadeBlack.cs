@@ -48,4 +48,12 @@ public class FadeBlack : MonoBehaviour
 		Debug.Log ("fade black");
     }
 
+    public static void fadeOut()
+    {
+        fadeDir = +1;
+    }
+
 }
+
+/// <summary>The name the menu scripts call the fader by.</summary>
+public class FadeInOut : FadeBlack { }

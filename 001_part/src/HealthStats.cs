@@ -73,7 +73,7 @@ public class HealthStats : MonoBehaviour {
 	public static float healthPercentage = 100;
 
 	//check for boy 
-	IEnumerator Start () {
+	public IEnumerator Start () {
 
 		// Player maximum is the saved total plus a test bonus. A saved 1800 with gametestinghealth
 		// 200 gives 2000.

@@ -148,8 +148,8 @@ public class StoreData : MonoBehaviour
 				myData.iUser.stagelock11= stagelock[10];
 				myData.iUser.stagelock12= stagelock[11];
 				myData.iUser.stagelock13= stagelock[12];
-				myData.iUser.stagelock12= stagelock[13];
-				myData.iUser.stagelock13= stagelock[14];
+				myData.iUser.stagelock14= stagelock[13];
+				myData.iUser.stagelock15= stagelock[14];
 				
 				//convert data to an xml string
 				data = SerializeObject(myData);
@@ -226,8 +226,8 @@ public class StoreData : MonoBehaviour
 			stagelock[10]=myData.iUser.stagelock11;
 			stagelock[11]=myData.iUser.stagelock12;
 			stagelock[12]=myData.iUser.stagelock13;
-			stagelock[13]=myData.iUser.stagelock12;
-			stagelock[14]=myData.iUser.stagelock13;
+			stagelock[13]=myData.iUser.stagelock14;
+			stagelock[14]=myData.iUser.stagelock15;
 			}
 
 

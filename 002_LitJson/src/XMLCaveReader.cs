@@ -97,16 +97,16 @@ public class XMLCaveReader
 	}
 	
 	/// <summary>
-	/// Takes the persistent data path, drops its last 5 characters and then everything after the
-	/// final '/', and appends "Documents". For example, "/var/app/X/Data" becomes "/var/app/X/" and
-	/// then "/var/app/X/Documents".
+	/// Takes the persistent data path, drops its last 5 characters and then the final '/' with
+	/// everything after it, and appends "/Documents". For example, "/var/app/X/Documents" becomes
+	/// "/var/app/X/Docu", then "/var/app/X", and then "/var/app/X/Documents".
 	/// </summary>
 	public static string GetiPhoneDocumentsPath()
 	{
 	     string path = Application.persistentDataPath.Substring
 	          (0, Application.persistentDataPath.Length - 5);
 	     path = path.Substring(0, path.LastIndexOf('/'));
-	     return path + "Documents";
+	     return path + "/Documents";
 	}
 	
 	/// <summary>

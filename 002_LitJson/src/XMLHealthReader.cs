@@ -85,7 +85,7 @@ public class XMLHealthReader
 	     string path = Application.persistentDataPath.Substring
 	          (0, Application.persistentDataPath.Length - 5);
 	     path = path.Substring(0, path.LastIndexOf('/'));
-	     return path + "Documents";
+	     return path + "/Documents";
 	}
 	
 	/// <summary>

@@ -54,7 +54,7 @@ public class XMLPowerReader
 	     string path = Application.persistentDataPath.Substring
 	          (0, Application.persistentDataPath.Length - 5);
 	     path = path.Substring(0, path.LastIndexOf('/'));
-	     return path + "Documents";
+	     return path + "/Documents";
 	}
 	
 	public void AddTotalamount(int nTotalamount)
