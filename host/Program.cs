@@ -26,8 +26,8 @@ public class SceneScript
 {
 	const BindingFlags Public = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
 
-	/// <summary>The game's scripts, so that their class names can be found.</summary>
-	static SceneScript() { Assembly.Load("Game"); }
+	/// <summary>The game's scripts and the stand-ins' components, so that their class names can be found.</summary>
+	static SceneScript() { Assembly.Load("Game"); Assembly.Load("Plugins"); }
 
 	public void Run(TextReader input)
 	{
