@@ -142,7 +142,13 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { routine = routine, owner = owner };
+			Coroutine co = new Coroutine { routine = routine, owner = owner, done = true };
+			if (!owner.go.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+				return co;
+			}
+			co.done = false;
 			coroutines.Add(co);
 			Advance(co);
 			return co;
@@ -165,7 +171,7 @@ namespace UnityEngine
 
 		internal static void StopCoroutinesUnder(GameObject g)
 		{
-			coroutines.RemoveAll(c => c.owner.go == g || c.owner.transform.root == g.transform.root && !c.owner.go.activeInHierarchy);
+			coroutines.RemoveAll(c => !c.owner.go.activeInHierarchy);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float t) { doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
