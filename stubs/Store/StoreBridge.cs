@@ -2,7 +2,8 @@
 // it takes the purchase requests the game sends to its bridge object (PurchaseItem01 to 04 from
 // AndroidInApp, BuyCredit from PopupScript2), logs each one and answers unpaid: no callback, so
 // no gold. Only a test's own call (Paid) makes it answer paid; then it sends the scene's
-// callback message to the scene's callback object.
+// callback message to the scene's callback object a frame later, as a plug-in's answer comes.
+using System.Collections;
 using UnityEngine;
 
 public class StoreBridge : MonoBehaviour
@@ -22,6 +23,12 @@ public class StoreBridge : MonoBehaviour
 	void Purchase(string request)
 	{
 		Debug.Log("store: " + request + (Paid ? ": paid" : ": unpaid"));
-		if (Paid) callbackObject.SendMessage(callbackMessage);
+		if (Paid) StartCoroutine(Answer());
+	}
+
+	IEnumerator Answer()
+	{
+		yield return null;
+		callbackObject.SendMessage(callbackMessage);
 	}
 }
