@@ -132,15 +132,20 @@ public class SceneScript
 		return v == null ? "null" : System.Convert.ToString(v, CultureInfo.InvariantCulture);
 	}
 
+	/// <summary>The one object of each plain class (a save reader...) that `call` keeps for its methods.</summary>
+	readonly Dictionary<Type, object> kept = new Dictionary<Type, object>();
+
 	void Call(string[] a)
 	{
 		int dot = a[0].LastIndexOf('.');
 		Type type = TypeNamed(a[0].Substring(0, dot));
 		string name = a[0].Substring(dot + 1);
-		MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.Static)
+		bool plain = !typeof(UnityEngine.Object).IsAssignableFrom(type);
+		MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.Static | (plain ? BindingFlags.Instance : 0))
 			.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == a.Length - 1)
-			?? throw new ArgumentException(type.Name + " has no public static " + name);
-		object result = m.Invoke(null, m.GetParameters().Select((p, i) => Convert(a[i + 1], p.ParameterType)).ToArray());
+			?? throw new ArgumentException(type.Name + " has no public " + (plain ? "" : "static ") + name);
+		object target = m.IsStatic ? null : kept.TryGetValue(type, out object o) ? o : kept[type] = Activator.CreateInstance(type);
+		object result = m.Invoke(target, m.GetParameters().Select((p, i) => Convert(a[i + 1], p.ParameterType)).ToArray());
 		if (m.ReturnType != typeof(void)) StandIn.Out.WriteLine(a[0] + " = " + Show(result));
 	}
 
