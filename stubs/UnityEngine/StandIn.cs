@@ -323,10 +323,11 @@ namespace UnityEngine
 		/// <summary>A component added as a scene holds it: its Awake runs with the others, on the next frame.</summary>
 		public static Component AddComponent(GameObject g, Type type) { return g.Attach((Component)Activator.CreateInstance(type)); }
 
-		/// <summary>An object by name, active or not, prefabs included.</summary>
+		/// <summary>An object by name, active or not, prefabs included; an active scene object
+		/// first, when several share the name (live zombies before dead ones).</summary>
 		public static GameObject Named(string name)
 		{
-			return world.FirstOrDefault(g => !g.destroyed && g.name == name);
+			return world.Where(g => !g.destroyed && g.name == name).OrderBy(g => g.isAsset || !g.activeInHierarchy).FirstOrDefault();
 		}
 
 		static void Play() { while (Input.Pending) Step(); }
