@@ -106,11 +106,10 @@ public class ACam : MonoBehaviour
         {
             if (!cameramove)
                 yield break;     
-            // All zombies are spawned; in endless mode this ends the run as a victory.
+            // All zombies are down: the victory (in endless mode, the next loop of the map).
             if (ZombieSpawned == MaxSpawned)
             {
-                if(unlimited_run)
-                    playerstats.VictoryScene();
+                playerstats.VictoryScene();
                 yield break;
             }
             if (ZombieSpawned == LimitPoint[i])
