@@ -106,10 +106,11 @@ public class ACam : MonoBehaviour
         {
             if (!cameramove)
                 yield break;     
-            // All zombies are down: the victory (in endless mode, the next loop of the map).
+            // All zombies are spawned; in endless mode this ends the run as a victory.
             if (ZombieSpawned == MaxSpawned)
             {
-                playerstats.VictoryScene();
+                if(unlimited_run)
+                    playerstats.VictoryScene();
                 yield break;
             }
             if (ZombieSpawned == LimitPoint[i])
