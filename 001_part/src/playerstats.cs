@@ -323,7 +323,13 @@ public class PlayerStats : MonoBehaviour
         Attack = AttackStart;
 	}
 	
+	/// <summary>
+	/// Counts a kill; the last of TotalZombie is the victory. Endless runs loop through ACam.
+	/// </summary>
 	public virtual void ZombieAdd(){
+		AmountZombie++ ;
+		if (unlimited_run == false && AmountZombie == TotalZombie)
+			VictoryScene() ;
 	}
 
 	/// <summary>
