@@ -334,13 +334,18 @@ namespace UnityEngine
 		public static void Click(GameObject g) { Input.Queue(g, ScreenPoint(g), null, false); Play(); }
 		public static void Drag(GameObject g, float x, float y) { Input.Queue(g, ScreenPoint(g), new Vector3(x, y, 0), true); Play(); }
 
+		/// <summary>Physics reports no contact for an inactive object or a disabled collider.</summary>
+		static bool InPhysics(GameObject g) { return g.activeInHierarchy && (g.collider == null || g.collider.enabled); }
+
 		/// <summary>The contact physics would report: OnTriggerEnter(other's collider) on g.</summary>
 		public static void Trigger(GameObject g, GameObject other)
 		{
+			if (!InPhysics(g) || !InPhysics(other)) return;
 			foreach (Component c in g.components.ToArray()) Call(c, "OnTriggerEnter", other.collider, true);
 		}
 		public static void Collide(GameObject g, GameObject other, string phase)
 		{
+			if (!InPhysics(g) || !InPhysics(other)) return;
 			string method = "OnCollision" + char.ToUpper(phase[0]) + phase.Substring(1);
 			foreach (Component c in g.components.ToArray()) Call(c, method, new Collision(other), true);
 		}
