@@ -129,7 +129,16 @@ public class SceneScript
 	{
 		if (v is UnityEngine.Object o) return o ? o.name : "null";
 		if (v is Array arr) return string.Join(",", arr.Cast<object>().Select(Show));
+		if (v != null && Plain(v.GetType()))
+			return string.Join(";", v.GetType().GetFields().Select(f => f.Name + "=" + Show(f.GetValue(v))));
 		return v == null ? "null" : System.Convert.ToString(v, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>A plain [Serializable] class of the game's, which the inspector shows field by field.</summary>
+	static bool Plain(Type t)
+	{
+		return t.IsClass && t.IsSerializable && t.Assembly.GetName().Name == "Game" && !typeof(UnityEngine.Object).IsAssignableFrom(t)
+			&& t.GetConstructor(Type.EmptyTypes) != null;
 	}
 
 	void Call(string[] a)
@@ -183,6 +192,18 @@ public class SceneScript
 			return placeholder;
 		}
 		if (t == typeof(UnityEngine.Object) || t == typeof(object)) return (object)StandIn.Named(s) ?? Parse(s);
+		if (Plain(t))
+		{
+			// a [Serializable] class as the inspector holds it: field=value;field=value
+			object o = Activator.CreateInstance(t);
+			foreach (string pair in s.Split(';', StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] kv = pair.Split('=', 2);
+				FieldInfo f = t.GetField(kv[0].Trim()) ?? throw new ArgumentException(t.Name + " has no public " + kv[0]);
+				f.SetValue(o, Convert(kv[1].Trim(), f.FieldType));
+			}
+			return o;
+		}
 		throw new ArgumentException("can't set a " + t.Name);
 	}
 }
