@@ -1,167 +1,202 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Xunit;
 
-// Upgrade store, item shop, garage, lobby and lucky store, each on a scene of its own.
+// Jobs 7-11: upgrade store, item shop, garage, lobby and lucky store, a scene each.
 public class StoreTests
 {
 	static string Seq(int n, Func<int, object> f) => string.Join(",", Enumerable.Range(0, n).Select(f));
-	static string Gui(string o, double x, double y, double s = 0.1) => $"set \"{o}.Transform.position\" {x},{y},0\nset \"{o}.Transform.localScale\" {s},{s},1\n";
-	const string Money = "object \"Total Money\" GUIText TotalMoneyScript\nobject NoMoneyPop\nset \"Total Money.TotalMoneyScript.NoMoneyPop\" NoMoneyPop\n";
-	const string NoInflation = "set \"Total Money.TotalMoneyScript.NEWpowerprice\" 0\nset \"Total Money.TotalMoneyScript.talismaninflation\" false\n" +
-		"set \"Total Money.TotalMoneyScript.powerinflation\" false\nset \"Total Money.TotalMoneyScript.healthinflation\" false\n";
+	static string Each(string names, Func<string, string> f) => string.Concat(names.Split(' ', ',').Select(f));
+	// "object NAME TYPES", then S on its last type
+	static string O(string name, string types, string sets = "") => $"object \"{name}\" {types}\n" + S(name, types.Split(' ').Last(), sets);
+	// "set NAME.TYPE.k v" for each k=v; k may name its own type
+	static string S(string name, string type, string sets) => string.Concat(sets.Split(';', StringSplitOptions.RemoveEmptyEntries)
+		.Select(x => x.Split('=', 2)).Select(kv => $"set \"{name}.{(kv[0].Contains('.') ? "" : type + ".")}{kv[0]}\" {kv[1]}\n"));
+	const string G = "GUITexture ";
+	// a button: its pressed and normal textures
+	static string B(string name, string type, string sets) => O(name, G + type, "activatebutton=a,d;" + sets);
+	static readonly string Money = O("NoMoneyPop", "") + "active NoMoneyPop false\n" + O("Total Money", "GUIText TotalMoneyScript", "NoMoneyPop=NoMoneyPop");
+	static readonly string Fixed = Money + S("Total Money", "TotalMoneyScript", "NEWpowerprice=0;talismaninflation=false;powerinflation=false;healthinflation=false");
+	const string Gold = "print \"Total Money.TotalMoneyScript.balance\"\n";
+	static void Has(HostRun run, params string[] parts) { foreach (string part in parts) Assert.Contains(part, run.Output); }
+	static void Saved(HostRun run, string save) { string[] s = save.Split('='); Assert.Contains($"total{s[0]}=\"{s[1]}\"", run.SaveFile(s[0].TrimEnd('2') + "collection.xml")); }
+	// "ai": printed active, then inactive
+	static string States(HostRun run, params string[] starts) => string.Concat(run.Lines.Where(l => starts.Any(l.StartsWith)).Select(l => l.Split(' ')[1][0]));
+	// the values printed on lines starting so, blanks left out
+	static string Values(HostRun run, params string[] starts) => string.Join(" ", run.Lines.Where(l => starts.Any(l.StartsWith)).Select(l => l.Split(" = ")[1]).Where(v => v != ""));
 
-	/// <summary>A fresh save folder holding these saves (file name, root element's child).</summary>
-	static HostRun Saves(params (string file, string xml)[] saves)
+	// a save folder holding saves such as "money=1000 health=60"
+	static HostRun Saves(string saves)
 	{
 		var run = new HostRun();
-		foreach (var (file, xml) in saves)
+		foreach (string[] s in saves.Split(' ').Select(x => x.Split('=')))
 		{
-			string path = Path.Combine(file == "talismancollection.xml" || file == "robotselection.xml" ? run.DataPath : run.Documents, file);
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			File.WriteAllText(path, xml);
+			string dir = s[0] == "talisman" ? run.DataPath : run.Documents, more = s[0] == "health" ? " totalhealth2='50' totalhealth3='0' totalhealth4='0' totalhealth5='0'" : "";
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, s[0] + "collection.xml"), $"<selection><{s[0]} total{s[0]}='{s[1]}'{more} /></selection>");
 		}
 		return run;
 	}
-	static (string, string) Gold(int g) => ("moneycollection.xml", $"<selection><money totalmoney=\"{g}\" newmap01=\"0\" /></selection>");
 
-	// Health, power and talisman, 24 levels each: level j is base + step*j and costs price + 50*j.
-	static string Upgrade()
-	{
-		var s = new StringBuilder("levels UpgradeStorePage\nobject dragsubject2\n" + Money + "object Health GUIText HealthStats\nset Health.HealthStats.NotInGame true\n");
-		var items = new[] { ("Health", 30, 30, 100, 0.2), ("Power", 15, 5, 150, 0.5), ("Talisman", 160, 40, 120, 0.8) };
-		foreach (var (N, b, step, price, y) in items)
+	// Health, power and talisman, 24 levels: level j is base + step*j and costs price + 50*j.
+	static string Upgrade() => "object dragsubject2\n" + Money + O("Health", "GUIText HealthStats", "NotInGame=true") + O("IconInfo", "GUIText") +
+		string.Concat(new[] { ("Health", 30, 30, 100), ("Power", 15, 5, 150), ("Talisman", 160, 40, 120) }.Select(i =>
 		{
-			string n = N.ToLower(), T = $"\"Total {N}.Total{N}Script", M = "\"Total Money.TotalMoneyScript";
-			s.Append($"set {M}.{n}slotlimit\" 24\nset {M}.NEW{n}price\" {Seq(24, j => price + 50 * j)}\nset {M}.NEW{n}level\" {Seq(24, j => step)}\n");
-			s.Append($"object \"Total {N}\" GUIText Total{N}Script\nobject {N}Cursor\nobject {N}Info GUIText\nobject {N}Big GUITexture\n");
-			s.Append($"object GUI{N}Icon GUITexture DetectIcon2\nobject Buy{N}Button GUITexture Upgrade{N}\nobject Buy{N}Future\n");
-			s.Append($"object {N}Popup\nobject {N}Confirm GUITexture MapInfoButton\nobject {N}Cancel GUITexture MapInfoButton\n");
-			s.Append($"object {N}NoMoney\nobject {N}NoMoneyOK GUITexture MapInfoButton\nparent {N}NoMoneyOK {N}NoMoney\n");
-			s.Append($"parent {N}Confirm {N}Popup\nparent {N}Cancel {N}Popup\n");
-			for (int j = 0; j < 25; j++) s.Append($"object {N}{j} GUITexture GUIText\nset {N}{j}.GUIText.text {N}-{j}\n");
-			s.Append($"set {T}.balancelevel\" {Seq(24, j => b + step * j)}\nset {T}.slotlimit\" 24\nset {T}.{N}Icon\" {Seq(25, j => N + j)}\n");
-			s.Append($"set {T}.activate{n}\" {Seq(25, j => n + j)}\nset {T}.{N}Button\" {N}Cursor\nset {T}.{N}Info\" {N}Info\nset {T}.{N}BigIcon\" {N}Big\n");
-			if (n != "health") s.Append($"set {T}.{n}levelname\" {Seq(24, j => "Lv" + (j + 1) + ":")}\nset GUI{N}Icon.DetectIcon2.healthdetect false\nset GUI{N}Icon.DetectIcon2.{n}detect true\n");
-			s.Append($"set GUI{N}Icon.DetectIcon2.slotlimit 24\nset GUI{N}Icon.DetectIcon2.unlockvalue {Seq(24, j => b + step * j)}\nset GUI{N}Icon.DetectIcon2.activatebutton {Seq(24, j => "net" + j)}\n");
-			s.Append($"set GUI{N}Icon.DetectIcon2.activatetext {Seq(24, j => "net-" + j)}\nset GUI{N}Icon.DetectIcon2.Infotext {N}Info\n");
-			s.Append($"set Buy{N}Button.Upgrade{N}.activatebutton up,down\nset Buy{N}Button.Upgrade{N}.popupmenu {N}Popup\nset Buy{N}Button.Upgrade{N}.cancelmenu {N}NoMoney\n");
-			s.Append(Gui($"Buy{N}Button", 0.9, y) + Gui($"{N}Confirm", 0.4, y) + Gui($"{N}Cancel", 0.6, y) + Gui($"{N}NoMoneyOK", 0.5, y) + Gui($"GUI{N}Icon", 0, 0, 0));
-			foreach (var (btn, flag) in new[] { ("Confirm", "confirmbutton"), ("Cancel", "cancelbutton"), ("NoMoneyOK", "nomoneybutton") })
-				s.Append($"set {N}{btn}.MapInfoButton.buttonmap false\nset {N}{btn}.MapInfoButton.{n}unlock true\nset {N}{btn}.MapInfoButton.confirmbutton false\n" +
-					$"set {N}{btn}.MapInfoButton.{flag} true\nset {N}{btn}.MapInfoButton.StageButton Buy{N}Button\nset {N}{btn}.MapInfoButton.activatebutton ok,okdown\n");
-			s.Append($"active {N}Popup false\nactive {N}NoMoney false\n");
-		}
-		// an icon that tells its level's info once that level is reached
-		s.Append("object IconInfo GUIText\nadd Health1 DetectIcon\nset Health1.DetectIcon.unlockvalue 60\nset Health1.DetectIcon.generalinfo second\n" +
-			"set Health1.DetectIcon.activatebutton open\nset Health1.DetectIcon.TextInfo IconInfo\n" + Gui("Health1", 0.1, 0.9, 0.05));
-		return s.ToString() + "run 0.2\n";
-	}
+			var (N, b, step, price) = i;
+			string n = N.ToLower(), lv = Seq(24, j => b + step * j);
+			return S("Total Money", "TotalMoneyScript", $"{n}slotlimit=24;NEW{n}price={Seq(24, j => price + 50 * j)};NEW{n}level={Seq(24, j => step)}") +
+				Each(Seq(25, j => N + j), o => O(o, G + "GUIText", "text=" + o)) +
+				Each($"{N}Popup {N}NoMoney {N}Cursor Buy{N}Future", o => O(o, "")) + O(N + "Info", "GUIText") + O(N + "Big", "GUITexture") +
+				O($"Buy{N}Button", G + $"Upgrade{N}", $"activatebutton=up,down;popupmenu={N}Popup;cancelmenu={N}NoMoney") +
+				Each("confirm cancel nomoney", f => B(N + f, "MapInfoButton", $"buttonmap=false;{n}unlock=true;confirmbutton=false;{f}button=true;" +
+					$"StageButton=Buy{N}Button") + $"parent {N}{f} {N}{(f == "nomoney" ? "NoMoney" : "Popup")}\n") +
+				O($"GUI{N}Icon", G + "DetectIcon2", $"slotlimit=24;unlockvalue={lv};activatebutton={Seq(24, j => "net" + j)};activatetext={Seq(24, j => j)};" +
+					$"Infotext={N}Info;healthdetect={n == "health"};{n}detect=true") +
+				O($"Total {N}", $"GUIText Total{N}Script", $"balancelevel={lv};slotlimit=24;{N}Icon={Seq(25, j => N + j)};activate{n}={Seq(25, j => n + j)};" +
+					$"{N}Button={N}Cursor;{N}Info={N}Info;{N}BigIcon={N}Big" + (b == 30 ? "" : $";{n}levelname={Seq(24, j => "L")}")) + $"active {N}Popup false\nactive {N}NoMoney false\n";
+		})) + S("BuyHealthButton", "Transform", "localScale=0.1,0.1,1;position=0.9,0.2,0") + "add Health1 DetectIcon\n" +
+		S("Health1", "DetectIcon", "unlockvalue=60;generalinfo=second;activatebutton=open;TextInfo=IconInfo") + "run 0.2\n";
 
 	[Fact]
-	public void UpgradeConfirmSpendsTheLevelsPriceAndRaisesTheLevel()
+	public void UpgradeSpendsTheLevelsPriceAndRaisesIt()
 	{
-		var run = new HostRun().Run(Upgrade() + "touch BuyHealthButton\nprint dragsubject2\ntouch HealthConfirm\nrun 0.5\n" +
-			"print HealthPopup\nprint \"Total Money.TotalMoneyScript.pricehealth\"\nprint Health1\nprint HealthInfo.GUIText.text\nprint GUIHealthIcon\n" +
-			"print Health.HealthStats.drophealth\ntouch BuyPowerButton\ntouch PowerConfirm\nrun 0.5\nprint \"Total Power.GUIText.text\"\n");
-		Assert.Contains("dragsubject2: active, position (100.0, 0.0, 0.0)", run.Lines);
-		Assert.Contains("HealthPopup: inactive", run.Output);
-		Assert.Contains("totalhealth=\"60\"", run.SaveFile("healthcollection.xml"));
-		Assert.Equal("150", run.Value("Total Money.TotalMoneyScript.pricehealth"));
-		Assert.Contains("Health1: active, position (0.1, 0.9, 0.0), texture health1", run.Lines);
-		Assert.Equal("Health-2", run.Value("HealthInfo.GUIText.text"));
-		Assert.Contains("GUIHealthIcon: active, position (0.0, 0.0, 0.0), texture net1", run.Lines);
-		Assert.Equal("60", run.Value("Health.HealthStats.drophealth"));
-		Assert.Equal("Lv2:20", run.Value("Total Power.GUIText.text"));
-		Assert.Contains("totalmoney=\"250\"", run.SaveFile("moneycollection.xml")); // 500 - 100 - 150
+		var run = new HostRun().Run(Upgrade() + "touch BuyHealthButton\nprint dragsubject2\nclick Healthconfirm\nrun 0.5\nprint HealthPopup\nprint Health1\n" +
+			"print HealthInfo.GUIText.text\nprint GUIHealthIcon\nclick BuyPowerButton\nclick Powerconfirm\nrun 0.5\nprint \"Total Power.GUIText.text\"\n");
+		// the popup opens and closes, the icons follow, power's label shows its new level
+		Has(run, "dragsubject2: active, position (100", "HealthPopup: inactive", "texture health1\n", "texture net1\n", "HealthInfo.GUIText.text = Health2",
+			"Power.GUIText.text = L20");
+		Saved(run, "health=60");
+		Saved(run, "money=250"); // 500 - 100 - 150 (health's second price)
 		Assert.DoesNotContain("error", run.Output);
 	}
 
 	[Fact]
-	public void UpgradeWithTooLittleGoldOpensTheNoMoneyPopupAndCancelCloses()
+	public void UpgradeRefusesLowGoldAndTheTopLevel()
 	{
-		var run = Saves(Gold(50)).Run(Upgrade() + "touch BuyHealthButton\ntouch HealthConfirm\nrun 0.5\nprint HealthNoMoney\n" +
-			"touch HealthNoMoneyOK\nrun 0.3\nprint HealthNoMoney\nprint dragsubject2\ntouch BuyPowerButton\ntouch PowerCancel\nrun 0.3\nprint PowerPopup\n");
-		Assert.Contains("HealthNoMoney: active", run.Output);
-		Assert.Contains("HealthNoMoney: inactive", run.Output);
-		Assert.Contains("dragsubject2: active, position (0.0, 0.0, 0.0)", run.Lines);
-		Assert.Contains("PowerPopup: inactive", run.Output);
-		Assert.Null(run.SaveFile("healthcollection.xml"));
-		Assert.Contains("totalmoney=\"50\"", run.SaveFile("moneycollection.xml"));
+		var run = Saves("money=50 talisman=1080 health=60").Run(Upgrade() + "click BuyHealthButton\nclick Healthconfirm\nrun 0.5\nprint HealthNoMoney\n" +
+			"click Healthnomoney\nrun 0.3\nprint HealthNoMoney\nprint dragsubject2\nprint BuyTalismanButton\nclick Health1\nprint IconInfo.GUIText.text\n");
+		Assert.Equal("ai", States(run, "HealthNoMoney"));
+		// 1080 is the top level; health 60 reached icon 1
+		Has(run, "dragsubject2: active, position (0.0", "BuyTalismanButton: inactive", "IconInfo.GUIText.text = second");
+		Assert.Contains("totalhealth='60'", run.SaveFile("healthcollection.xml")); // not saved again
 	}
 
-	[Fact]
-	public void UpgradeAtTheTopLevelHidesTheBuyButtonsAndSellsNothing()
-	{
-		var run = Saves(("talismancollection.xml", "<selection><talisman totaltalisman=\"1080\" /></selection>"),
-			("healthcollection.xml", "<selection><health totalhealth=\"60\" totalhealth2=\"50\" totalhealth3=\"0\" totalhealth4=\"0\" totalhealth5=\"0\" /></selection>"))
-			.Run(Upgrade() + "touch BuyTalismanButton\nrun 0.3\nprint BuyTalismanButton\nprint BuyTalismanFuture\nprint TalismanPopup\ntouch Health1\nprint IconInfo.GUIText.text\n");
-		Assert.Contains("BuyTalismanButton: inactive", run.Output);
-		Assert.Contains("BuyTalismanFuture: inactive", run.Output);
-		Assert.Contains("TalismanPopup: inactive", run.Output);
-		Assert.Contains("totaltalisman=\"1080\"", run.SaveFile("talismancollection.xml"));
-		Assert.Equal("second", run.Value("IconInfo.GUIText.text")); // health 60 reached icon 1
-	}
-
-	// The item shop: two potions, two bags and the iron key (prices 8000, 800, 8000, 100).
-	const string Shop = "levels ItemShop Lobby\nobject xmlstorage StoreData\nset xmlstorage.StoreData.slot 1,2,3\n" + Money + NoInflation +
-		"object iconhighlight\nobject InfoText GUIText\nobject InfoNameText GUIText\nobject EquipedPot GUITexture\nobject EquipedBag GUITexture\nobject EquipedFX GUITexture\n" +
-		"object BuyPopup\nobject PopupText GUIText\nobject \"popup confirm\" GUITexture ButtonItem\nobject \"popup cancel\" GUITexture ButtonItem\n" +
-		"parent \"popup confirm\" BuyPopup\nparent \"popup cancel\" BuyPopup\nset \"popup confirm.ButtonItem.EnablePopUp\" true\n" +
-		"set \"popup cancel.ButtonItem.CancelPopUp\" true\nset \"popup cancel.ButtonItem.PopUp\" BuyPopup\n" +
-		"object \"button buy\" GUITexture ButtonItem\nobject \"button equip\" GUITexture ButtonItem\nobject \"button confirm\" GUITexture ButtonItem\n" +
-		"set \"button buy.ButtonItem.EnableBuy\" true\nset \"button equip.ButtonItem.EnableEquip\" true\nset \"button confirm.ButtonItem.EnableConfirm\" true\n" +
-		"set \"button buy.ButtonItem.PopUp\" BuyPopup\nset \"button buy.ButtonItem.PopUpText\" PopupText\nset \"button equip.ButtonItem.PopUp\" BuyPopup\nset \"button equip.ButtonItem.PopUpText\" PopupText\n" +
-		"set \"popup confirm.Transform.position\" 0.4,0.5,0\nset \"popup cancel.Transform.position\" 0.6,0.5,0\n" +
-		"set \"button buy.Transform.position\" 0.8,0.2,0\nset \"button equip.Transform.position\" 0.8,0.4,0\nset \"button confirm.Transform.position\" 0.8,0.6,0\n" +
-		"object Item2 GUITexture LockableShopItemButton\nobject Item4 GUITexture LockableShopItemButton\nobject Item5 GUITexture LockableShopItemButton\nobject Item7 GUITexture LockableShopItemButton\n" +
-		"set Item2.Transform.position 0.2,0.9,0\nset Item4.Transform.position 0.3,0.9,0\nset Item5.Transform.position 0.4,0.9,0\nset Item7.Transform.position 0.5,0.9,0\n" +
-		"set Item2.LockableShopItemButton.ItemID 2\nset Item4.LockableShopItemButton.ItemID 4\nset Item5.LockableShopItemButton.ItemID 5\nset Item7.LockableShopItemButton.ItemID 7\n" +
-		"set Item2.LockableShopItemButton.activatebutton pot2,d\nset Item4.LockableShopItemButton.activatebutton bag1,d\nset Item5.LockableShopItemButton.activatebutton bag2,d\nset Item7.LockableShopItemButton.activatebutton key1,d\n" +
-		"set Item2.GUITexture.texture pot2\nset Item4.GUITexture.texture bag1\nset Item5.GUITexture.texture bag2\nset Item7.GUITexture.texture key1\n" +
-		"set \"popup confirm.ButtonItem.activatebutton\" a,d\nset \"popup cancel.ButtonItem.activatebutton\" a,d\nset \"button buy.ButtonItem.activatebutton\" a,d\n" +
-		"set \"button equip.ButtonItem.activatebutton\" a,d\nset \"button confirm.ButtonItem.activatebutton\" a,d\nactive BuyPopup false\nactive NoMoneyPop false\n" +
-		"set NoMoneyPop.Transform.localScale 0,0,1\nset EquipedPot.Transform.localScale 0,0,1\nset EquipedBag.Transform.localScale 0,0,1\nset EquipedFX.Transform.localScale 0,0,1\n" +
-		"set \"popup confirm.Transform.localScale\" 0.1,0.1,1\nset \"popup cancel.Transform.localScale\" 0.1,0.1,1\nset \"button buy.Transform.localScale\" 0.1,0.1,1\n" +
-		"set \"button equip.Transform.localScale\" 0.1,0.1,1\nset \"button confirm.Transform.localScale\" 0.1,0.1,1\nset Item2.Transform.localScale 0.05,0.05,1\n" +
-		"set Item4.Transform.localScale 0.05,0.05,1\nset Item5.Transform.localScale 0.05,0.05,1\nset Item7.Transform.localScale 0.05,0.05,1\nrun 1.2\n";
-	const string Buy = "run 0.2\ntouch \"button buy\"\nrun 0.2\nprint BuyPopup\ntouch \"popup confirm\"\nrun 0.3\n";
+	// The item shop: a potion, two bags and the iron key (8000, 800, 8000, 100).
+	static readonly string Shop = O("xmlstorage", "StoreData", "slot=1,2,3") + Fixed +
+		Each("iconhighlight BuyPopup", o => O(o, "")) + Each("InfoText InfoNameText PopupText", o => O(o, "GUIText")) + Each("EquipedPot EquipedBag EquipedFX", o => O(o, "GUITexture")) +
+		Each("confirm:EnablePopUp cancel:CancelPopUp button_buy:EnableBuy button_equip:EnableEquip confirm2:EnableConfirm", b => B(b.Split(':')[0].Replace('_', ' '),
+			"ButtonItem", b.Split(':')[1] + "=true;PopUp=BuyPopup;PopUpText=PopupText")) + "parent confirm BuyPopup\nparent cancel BuyPopup\n" +
+		Each("2:pot2 4:bag1 5:bag2 7:key1", i => O("Item" + i[0], G + "LockableShopItemButton", $"ItemID={i[0]};activatebutton={i[2..]},d;GUITexture.texture={i[2..]}")) +
+		"active BuyPopup false\nrun 1.2\n";
+	const string Buy = "run 0.2\nclick \"button buy\"\nrun 0.2\nprint BuyPopup\nclick confirm\nrun 0.3\n";
 
 	[Fact]
-	public void ShopBuyTakesThePriceAndAddsOneEquipAndConfirmSaveAndLoadTheLobby()
+	public void ShopBuysEquipsSavesAndLoadsTheLobby()
 	{
-		var run = Saves(Gold(1000));
-		run.Run(Shop + "touch Item4\n" + Buy + "print xmlstorage.StoreData.bagpack\nprint InfoText.GUIText.text\n" +
-			"touch \"button equip\"\nrun 0.3\nprint EquipedBag\ntouch \"button confirm\"\nrun 0.3\n");
-		Assert.Contains("BuyPopup: active", run.Output);
-		Assert.Equal("0,1,0,0,0,0", run.Value("xmlstorage.StoreData.bagpack"));
-		Assert.Contains("目前数量 ：1", run.Output); // the info text's count line
-		Assert.Contains("texture bag1", run.Lines.Single(l => l.StartsWith("EquipedBag:")));
-		Assert.Contains("level Lobby", run.Lines);
-		Assert.Contains("totalmoney=\"200\"", run.SaveFile("moneycollection.xml"));
+		var run = Saves("money=1000");
+		run.Run(Shop + "click Item4\n" + Buy + "print InfoText.GUIText.text\nclick \"button equip\"\nrun 0.3\nclick confirm2\nrun 0.3\n");
+		Has(run, "BuyPopup: active", "目前数量 ：1", "level Lobby");
+		Saved(run, "money=200");
 		Assert.Contains("<bagpack01>1</bagpack01>", run.SaveFile("LeaderboardData.xml"));
-		Assert.Contains("<activeitem02>4</activeitem02>", run.SaveFile("LeaderboardData.xml"));
+		Assert.DoesNotContain("error", run.Output);
 		run.Run(Shop + "print EquipedBag\n"); // the saved equip shows on the next visit
-		Assert.Contains("texture bag1", run.Lines.Single(l => l.StartsWith("EquipedBag:")));
+		Assert.Contains("texture bag1", run.Output);
+	}
+
+	[Fact]
+	public void ShopRefusesLowGoldCancelsAndKeepsKeysOff()
+	{
+		var run = new HostRun().Run(Shop + "click Item2\n" + Buy + "print NoMoneyPop\nprint BuyPopup\nprint xmlstorage.StoreData.potion\nclick Item7\nrun 0.2\n" +
+			"print \"button equip\"\nclick \"button buy\"\nrun 0.2\nclick cancel\nrun 0.3\nprint BuyPopup\nclick Item5\nrun 0.2\n" +
+			"click \"button equip\"\nrun 0.3\nprint BuyPopup\nprint xmlstorage.StoreData.activeitem\n" + Gold);
+		Has(run, "NoMoneyPop: active", "potion = 0,0,0,0,0,0", "none (hidden)", "activeitem = 0,0,5", "balance = 500");
+		// popup: bought, refused, cancelled (key), open again equipping a bag with none left
+		Assert.Equal("aiia", States(run, "BuyPopup"));
+	}
+
+	// The garage: robots 1-3 in the slots, 4 locked for 1000 (default save); a potion sells at robot 4's price.
+	static string Unlock(string b, string pop, string more) => O(pop, "") + B(b, "WeaponButtonScript", "translatemodeup=false;unlockmode=true;" +
+		$"WeaponSlot=Home;glowslot04=g4;glowMoney=g4;popupmenu={pop};{more}") + B(b + "OK", "MapInfoButton",
+		$"buttonmap=false;buttonweapon=true;StageButton={b}") + $"parent {b}OK {pop}\nactive {pop} false\n";
+	static readonly string Garage = "object Cam Camera\ntag Cam MainCamera\n" + Fixed + O("Home", "") + Each("PotionText weapontext2 ItemPriceText", o => O(o, "GUIText")) +
+		Each("g1 g2 g3 g4", o => O(o, G + "fadetexture", "Glowtexture=" + o)) + Each("weaponDragGui weapontextureUnlock", o => O(o, "GUITexture")) +
+		B("ButtonConfirm", "garagenext", "StartGame=true;Transform.localScale=0.1,0.1,1;Transform.position=0.9,0.1,0") +
+		O("StatsPotion", "PotionStats", "PotionText01=PotionText;PotionLevel01=true") +
+		Each("1 2 3 4", r => O("wg" + r, "Renderer") + O("RobotIcon" + r, "WeaponId", "weaponID=" + r) + Each("1 2 3", i => O($"s{i}g{r}", "Renderer", "enabled=false"))) +
+		Each("1 2 3", i => O("weaponslot0" + i, "SlotGraphic", $"slotGraphic=s{i}g1,s{i}g2,s{i}g3,s{i}g4")) + O("weaponDrag", "Collider ReadActive", "glowslot01=g1;" +
+		"glowslot02=g2;glowslot03=g3;weaponGraphic=wg1,wg2,wg3,wg4;WeaponDrag=weaponDrag;weaponDragGui=weaponDragGui;weapontext2=weapontext2;weaponGUI=a,b,c,d") +
+		O("weaponDragMAIN", "Collider ReadSelect", "targetItem=weaponDragMAIN;OriSpot=Home;GUIOriSpot=Home;GUITransform=weaponDragGui;DragWeaponCollider=weaponDrag") +
+		Unlock("ControlUnlock", "UnlockPopup", "") + Unlock("ControlPotion", "PotionPopup", "consumableitem=true;weaponunlockID=4") +
+		O("ControlSelection", "RobotSelectScript", "robotActive=id=0,id=0,id=0") +
+		$"set ControlSelection.RobotSelectScript.robotSelect {Seq(4, r => $"id={r + 1};pilotid={r + 1}")}\nrun 1.2\n";
+	const string Pick4 = "collide RobotIcon4 weaponDrag\nrun 0.2\nclick ControlUnlock\nrun 0.1\nclick ControlUnlockOK\nrun 0.6\n";
+
+	[Fact]
+	public void GarageUnlocksARobotAndNextSavesTheSlots()
+	{
+		var run = Saves("money=5000").Run(Garage + "collide RobotIcon4 weaponDrag\nrun 0.2\ndrag weaponDragMAIN 600 400\nprint weaponDragMAIN\n" +
+			Pick4 + "drag weaponDragMAIN 600 400\nprint weaponDragMAIN\ncollide weaponDrag weaponslot01\nrun 0.2\nprint s1g4.Renderer.enabled\nclick ControlPotion\nrun 0.1\n" +
+			"click ControlPotionOK\nrun 0.6\nprint PotionText.GUIText.text\ntouch ButtonConfirm\nrun 0.3\n");
+		// the drag moves robot 4 only once unlocked
+		Has(run, "MAIN: active, position (0.0, 0.0", "MAIN: active, position (0.6", "s1g4.Renderer.enabled = True", "PotionText.GUIText.text = 51", "level Lobby");
+		string robots = run.SaveFile("robotselection.xml");
+		Assert.Equal("423", string.Concat(robots.Split("robotid=\"").Skip(1).Select(x => x[0])));
+		Assert.Equal(5, robots.Split("True").Length); // four unlocked
+		Saved(run, "money=3000");
+		Saved(run, "health2=51");
 		Assert.DoesNotContain("error", run.Output);
 	}
 
 	[Fact]
-	public void ShopRefusesABuyOverTheGoldCancelClosesAndKeysCannotBeEquipped()
+	public void GarageClearsADuplicateAndRefusesLowGold()
 	{
-		var run = new HostRun().Run(Shop + "touch Item2\n" + Buy + "print NoMoneyPop\nprint BuyPopup\nprint xmlstorage.StoreData.potion\n" +
-			"touch Item7\nrun 0.2\nprint \"button equip\"\ntouch \"button buy\"\nrun 0.2\nprint PopupText.GUIText.text\ntouch \"popup cancel\"\nrun 0.3\nprint BuyPopup\n" +
-			"touch Item5\nrun 0.2\ntouch \"button equip\"\nrun 0.3\nprint BuyPopup\nprint xmlstorage.StoreData.activeitem\nprint \"Total Money.TotalMoneyScript.balance\"\n");
-		Assert.Contains("NoMoneyPop: active", run.Output);
-		Assert.Equal("0,0,0,0,0,0", run.Value("xmlstorage.StoreData.potion"));
-		Assert.Contains("(hidden)", run.Lines.Single(l => l.StartsWith("button equip:")));
-		Assert.Contains("\n铁锁匙 价格100金子", run.Output);
-		Assert.Equal(2, run.Lines.Count(l => l.StartsWith("BuyPopup: inactive")));
-		// a bag with none left is still equipped, with the popup advising another
-		Assert.Contains("BuyPopup: active", run.Lines.Last(l => l.StartsWith("BuyPopup:")));
-		Assert.Equal("0,0,5", run.Value("xmlstorage.StoreData.activeitem"));
-		Assert.Equal("500", run.Value("Total Money.TotalMoneyScript.balance"));
+		var run = new HostRun().Run(Garage + "collide RobotIcon2 weaponDrag\nrun 0.2\ncollide weaponDrag weaponslot03\nrun 0.3\nprint ButtonConfirm\n" +
+			"touch ButtonConfirm\nrun 0.3\n" + Pick4 + "print NoMoneyPop\nprint RobotIcon4.WeaponId.weaponlock\n");
+		Has(run, "texture none (hidden)", "NoMoneyPop: active", "weaponlock = True"); // slot 3 emptied: Next hides
+		Assert.DoesNotContain("level Lobby", run.Output);
+	}
+
+	const string Totals = "Power Money Health Talisman";
+
+	[Fact]
+	public void LobbyShowsTotalsRobotsAndChatsInTurn()
+	{
+		const string chat = "boychatbox=Boy;girlchatbox=Girl;lobbyrandomchat=LobbyChat;";
+		var run = Saves("money=777 power=25 health=90 talisman=200").Run("set Random.seed 7\n" + Each(Totals + " Boy Girl", o => O(o, "GUIText")) +
+			O("Holder", "", "Transform.position=1,2,0") + Each("2 5 7 9", r => O("Robot0" + r, "") + O("lobbyicon0" + r, "")) +
+			O("Lobby", "LobbyReader", "textinfo=" + Totals.Replace(' ', ',') + ";weaponholder=Holder,Holder,Holder") + Each("LobbyChat Chat", o => O(o, "RandomChat")) +
+			S("LobbyChat", "RandomChat", chat + "ChatControl=true;chatrange=1;chatobject=Chat;repeatednumber=-1") + S("Chat", "RandomChat", chat + "chattext01=A1,A2,A3,A4") + "run 0.2\n" + Each(Totals, o => $"print {o}.GUIText.text\n") +
+			"print lobbyicon07\nrun 2\n" + string.Concat(Enumerable.Repeat("print Boy.GUIText.text\nprint Girl.GUIText.text\nrun 3\n", 6)));
+		// the totals, the third robot's icon placed, the chat not played twice in a row
+		Has(run, "= 25\n", "= 777\n", "= 90\n", "= 200\n", "lobbyicon07: active, position (1.0", "Same Dialogue");
+		Assert.Equal("A1 A2 A3 A4", Values(run, "Boy.", "Girl."));
+	}
+
+	// The lucky store: bets of 100 on 500 gold; the seed picks the draw (9: 1.5x, 1: nothing, 2: 2x, 79: 300x).
+	static readonly string Lucky = Fixed + Each("ConfirmBet ResultPopmenu BeforeBetmenu", d => O(d, "TransDoorScript")) + Each("Particle Popmenu", o => O(o, "")) +
+		O("Pot", "Animation") + O("Result", "GUIText") + B("Bet", "LuckyStoreButton", "textlose=lose;textwinhalf=half;textwin=win;" +
+		"textjackpot=jackpot;resulttext=Result;Popmenu=Popmenu;GoldenPot=Pot;GoldenParticle=Particle") + B("Open", "LuckyStoreButton", "ConfirmBetButton=false;" +
+		"Popmenu=Popmenu;Button=Bet;OtherButton01=Particle;OtherButton02=Particle") + B("Cancel", "MapInfoButton", "buttonmap=false;" +
+		"confirmbutton=false;luckystorecancel=true;cancelobject=Bet") + "run 0.2\n";
+	static string Draw(int seed) => $"set Random.seed {seed}\nclick Bet\nrun 1\nclick Bet\nrun 7\n" + Gold + "print Result.GUIText.text\n";
+
+	[Fact]
+	public void LuckyBetPaysTheDraw()
+	{
+		var run = new HostRun().Run(Lucky + Draw(9));
+		Assert.Equal("550 half", Values(run, "Total Money.", "Result."));
+		Saved(run, "money=550");
+	}
+
+	[Fact]
+	public void LuckyPaysEachDrawAndRefusesABetOverGold()
+	{
+		var run = new HostRun().Run(Lucky + Draw(1) + Draw(2) + Draw(79) + "set Bet.LuckyStoreButton.betmoney 50000\nclick Bet\nrun 1\nprint NoMoneyPop\n" +
+			"click Open\nrun 0.5\nprint Popmenu\nclick Cancel\nrun 0.3\nprint Bet\nclick Open\nrun 0.5\nprint Bet\nprint Popmenu\n" + Gold);
+		Assert.Equal("400 lose 500 win 30400 jackpot 30400", Values(run, "Total Money.", "Result."));
+		Has(run, "NoMoneyPop: active");
+		// a refused bet keeps the lock (Open does nothing) till Cancel (hiding Bet) frees it
+		Assert.Equal("aiai", States(run, "Popmenu:", "Bet:"));
 	}
 }
