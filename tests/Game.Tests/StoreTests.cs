@@ -136,7 +136,7 @@ public class StoreTests
 	public void GarageUnlocksARobotAndNextSavesTheSlots()
 	{
 		var run = Saves("money=5000").Run(Garage + "collide RobotIcon4 weaponDrag\nrun 0.2\ndrag weaponDragMAIN 600 400\nprint weaponDragMAIN\n" +
-			Pick4 + "drag weaponDragMAIN 600 400\nprint weaponDragMAIN\ncollide weaponDrag weaponslot01\nrun 0.2\nprint s1g4.Renderer.enabled\nclick ControlPotion\nrun 0.1\n" +
+			Pick4 + "drag weaponDragMAIN 600 400\nprint weaponDragMAIN\nrun 0.1\ncollide weaponDrag weaponslot01\nrun 0.2\nprint s1g4.Renderer.enabled\nclick ControlPotion\nrun 0.1\n" +
 			"click ControlPotionOK\nrun 0.6\nprint PotionText.GUIText.text\ntouch ButtonConfirm\nrun 0.3\n");
 		// the drag moves robot 4 only once unlocked
 		Has(run, "MAIN: active, position (0.0, 0.0", "MAIN: active, position (0.6", "s1g4.Renderer.enabled = True", "PotionText.GUIText.text = 51", "level Lobby");
