@@ -33,6 +33,7 @@ namespace UnityEngine
 		static FrameInput now;
 		static Vector3 mouse;
 		internal static GameObject pressed;
+		static GameObject mouseTarget;
 
 		public static int touchCount { get { return now != null && now.touch.HasValue ? 1 : 0; } }
 		public static Touch GetTouch(int index)
@@ -45,7 +46,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && now != null && now.up; }
 		public static bool GetMouseButton(int button) { return button == 0 && now != null && now.mouseEvent != null && !now.up; }
 
-		internal static void Clear() { queue.Clear(); now = null; pressed = null; mouse = Vector3.zero; }
+		internal static void Clear() { queue.Clear(); now = null; pressed = mouseTarget = null; mouse = Vector3.zero; }
 		internal static bool Pending { get { return queue.Count > 0; } }
 
 		/// <summary>A press on target at p, a move to end over a few frames when end is given, and
@@ -80,9 +81,18 @@ namespace UnityEngine
 			if (now != null) mouse = now.mouse;
 		}
 
+		/// <summary>OnMouseDown goes to an object whose GUI element is shown or whose collider is
+		/// on; its OnMouseDrag and OnMouseUp follow to the same object.</summary>
 		internal static void SendMouseEvents()
 		{
 			if (now?.mouseEvent == null || now.target == null || !now.target.activeInHierarchy) return;
+			if (now.down)
+			{
+				GUIElement e = now.target.GetComponent<GUIElement>();
+				Collider c = now.target.collider;
+				mouseTarget = e != null && e.enabled || c != null && c.enabled ? now.target : null;
+			}
+			if (now.target != mouseTarget) return;
 			foreach (Component c in now.target.components.ToArray())
 			{
 				if (c is MonoBehaviour mb && !mb.enabled) continue;

@@ -340,7 +340,7 @@ print bar.Transform.localScale
 		var run = new HostRun().Run(@"
 object cam Camera
 tag cam MainCamera
-object reel BecomeChild
+object reel BecomeChild Collider
 set reel.Transform.position 0,0,10
 object door TransDoorScript
 set door.TransDoorScript.EnableButtonMode true
