@@ -140,7 +140,7 @@ public class SceneScript
 	/// <summary>A plain [Serializable] class of the game's, which the inspector shows field by field.</summary>
 	static bool Plain(Type t)
 	{
-		return t.IsClass && t.IsSerializable && t.Assembly.GetName().Name == "Game" && !typeof(UnityEngine.Object).IsAssignableFrom(t)
+		return t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly.GetName().Name == "Game" && !typeof(UnityEngine.Object).IsAssignableFrom(t)
 			&& t.GetConstructor(Type.EmptyTypes) != null;
 	}
 

@@ -62,7 +62,6 @@ namespace UnityEngine
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		static string pendingLevel;
-		static bool pendingAdditive;
 
 		/// <summary>Where Debug.Log and the stand-in's own lines go.</summary>
 		public static TextWriter Out = Console.Out;
