@@ -13,7 +13,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 	}
 	public class TextAsset : Object
 	{
@@ -51,9 +50,7 @@ namespace UnityEngine
 		public Material material = new Material();
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum QueueMode { CompleteOthers, PlayNow }
-	public enum PlayMode { StopSameLayer, StopAll }
 
 	/// <summary>A clip's state: its length (0 for a blank placeholder), time while it plays.</summary>
 	public class AnimationState
@@ -61,16 +58,13 @@ namespace UnityEngine
 		public string name;
 		public float length;
 		public float time;
-		public float speed = 1;
-		public WrapMode wrapMode;
 		public bool enabled;
 
 		internal void Advance(float dt)
 		{
 			if (!enabled) return;
-			time += dt * speed;
-			if (time >= length && wrapMode != WrapMode.Loop && wrapMode != WrapMode.PingPong && wrapMode != WrapMode.ClampForever)
-				enabled = false;
+			time += dt;
+			if (time >= length) enabled = false;
 		}
 	}
 
@@ -78,7 +72,6 @@ namespace UnityEngine
 	{
 		internal readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		readonly Queue<string> queued = new Queue<string>();
-		public WrapMode wrapMode;
 
 		/// <summary>The named clip's state; a clip the scene did not give is a blank placeholder.</summary>
 		public AnimationState this[string name]
@@ -86,14 +79,13 @@ namespace UnityEngine
 			get
 			{
 				if (!states.TryGetValue(name, out AnimationState s))
-					states[name] = s = new AnimationState { name = name, wrapMode = wrapMode };
+					states[name] = s = new AnimationState { name = name };
 				return s;
 			}
 		}
 		public void AddClip(string name, float length) { this[name].length = length; }
 
 		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
-		public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.enabled; }
 
 		public bool Play() { return states.Count > 0 && Play(states.Keys.First()); }
 		public bool Play(string animation)
@@ -105,7 +97,6 @@ namespace UnityEngine
 			s.enabled = true;
 			return true;
 		}
-		public bool Play(string animation, PlayMode mode) { return Play(animation); }
 		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
 		public AnimationState CrossFadeQueued(string animation) { return CrossFadeQueued(animation, 0.3f, QueueMode.CompleteOthers); }
@@ -130,11 +121,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop;
-		public bool isPlaying { get { return false; } }
 		public void Play() { }
 		public void Stop() { }
-		public void PlayOneShot(AudioClip clip) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 
@@ -154,7 +142,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class Renderer : Component
@@ -167,7 +154,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 
 		public static Camera main
 		{

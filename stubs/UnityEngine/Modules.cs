@@ -11,10 +11,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 		public float deltaTime;
 	}
 
@@ -43,8 +41,6 @@ namespace UnityEngine
 		}
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && now != null && now.down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && now != null && now.up; }
-		public static bool GetMouseButton(int button) { return button == 0 && now != null && now.mouseEvent != null && !now.up; }
 
 		internal static void Clear() { queue.Clear(); now = null; pressed = mouseTarget = null; mouse = Vector3.zero; }
 		internal static bool Pending { get { return queue.Count > 0; } }
@@ -62,7 +58,7 @@ namespace UnityEngine
 				TouchPhase phase = i == 0 ? TouchPhase.Began : i <= moves ? TouchPhase.Moved : TouchPhase.Ended;
 				FrameInput f = new FrameInput { target = target, mouse = at };
 				if (touch)
-					f.touch = new Touch { position = at, deltaPosition = at - last, phase = phase, tapCount = 1, deltaTime = StandIn.FrameTime };
+					f.touch = new Touch { position = at, deltaPosition = at - last, phase = phase, deltaTime = StandIn.FrameTime };
 				if (mouseToo)
 				{
 					f.down = i == 0;
@@ -162,7 +158,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { StandIn.Out.WriteLine(message); }
 		public static void LogError(object message) { StandIn.Out.WriteLine("error: " + message); }
-		public static void LogWarning(object message) { StandIn.Out.WriteLine("warning: " + message); }
 	}
 
 	public static class Resources
@@ -188,7 +183,6 @@ namespace UnityEngine
 		public static int seed { set { generator = new System.Random(value); } }
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
-		public static float value { get { return (float)generator.NextDouble(); } }
 	}
 
 	public static class Physics
@@ -203,8 +197,6 @@ namespace UnityEngine
 			Collider c = g.collider;
 			if (c == null || !c.enabled) return false;
 			hitInfo.collider = c;
-			hitInfo.point = g.transform.position;
-			hitInfo.distance = Vector3.Distance(ray.origin, hitInfo.point);
 			return true;
 		}
 	}
@@ -218,8 +210,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 

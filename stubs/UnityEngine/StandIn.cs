@@ -31,21 +31,13 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StandIn.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine((IEnumerator)StandIn.Method(GetType(), methodName).Invoke(this, null));
-		}
-		public void StopAllCoroutines() { StandIn.coroutines.RemoveAll(c => c.owner == this); }
-		public void Invoke(string methodName, float time) { StandIn.invokes.Add(new StandIn.Invocation(this, methodName, Time.time + time, -1)); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			StandIn.invokes.Add(new StandIn.Invocation(this, methodName, Time.time + time, repeatRate));
 		}
-		public void CancelInvoke() { StandIn.invokes.RemoveAll(i => i.owner == this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -288,7 +280,7 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (Time.time < i.at - 1e-4f || !invokes.Contains(i)) continue;
-				if (i.rate < 0) invokes.Remove(i); else i.at += Math.Max(i.rate, FrameTime);
+				i.at += Math.Max(i.rate, FrameTime);
 				if (i.owner.go.activeInHierarchy) Call(i.owner, i.method, null, false);
 			}
 			foreach (Animation a in Live().Select(g => g.animation).Where(a => a != null).ToArray())
