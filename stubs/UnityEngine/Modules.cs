@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public float deltaTime;
 	}
 
 	public static class Input
@@ -58,7 +57,7 @@ namespace UnityEngine
 				TouchPhase phase = i == 0 ? TouchPhase.Began : i <= moves ? TouchPhase.Moved : TouchPhase.Ended;
 				FrameInput f = new FrameInput { target = target, mouse = at };
 				if (touch)
-					f.touch = new Touch { position = at, deltaPosition = at - last, phase = phase, deltaTime = StandIn.FrameTime };
+					f.touch = new Touch { position = at, deltaPosition = at - last, phase = phase };
 				if (mouseToo)
 				{
 					f.down = i == 0;
