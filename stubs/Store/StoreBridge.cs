@@ -29,6 +29,6 @@ public class StoreBridge : MonoBehaviour
 	IEnumerator Answer()
 	{
 		yield return null;
-		callbackObject.SendMessage(callbackMessage);
+		if (Paid) callbackObject.SendMessage(callbackMessage);
 	}
 }
