@@ -6,7 +6,7 @@ using System;
 public class FadeBlack : MonoBehaviour
 {
     /// <summary>
-    /// Static, so the direction set by FadingIn applies to every FadeBlack.
+    /// Static, so the direction set by FadingIn applies to every FadeBlack; Start turns it back to fading in.
     /// </summary>
     [NonSerialized]
     static int fadeDir = -1;
@@ -36,6 +36,7 @@ public class FadeBlack : MonoBehaviour
     public IEnumerator Start()
     {
 		blackness= true;
+		fadeDir = -1;
 		yield return new WaitForSeconds(delaytime);
 		fadeSpeed = 0.30f;
 		yield return new WaitForSeconds(3f);

@@ -56,6 +56,7 @@ print Application.loadedLevelName
 				$"set Time.timeScale 0.5\ntouch {b}\nprint {b}.GUITexture.texture\nprint Time.timeScale\nrun 0.3\n" +
 				(type == "MainPageScript" ? "print Fader.FadeInOut.alpha\n" : "") + $"run 2.5\nobject Song{type} MainSong\nrun 0.1\n";
 		}
+		scene += "object Fader2 FadeInOut\nset Fader2.FadeInOut.delaytime 0\nrun 1\nprint Fader2.FadeInOut.alpha\n";
 		var run = new HostRun().Run(scene + "print MainSong\nprint SongLastStoryPage\n");
 		Assert.Equal(buttons.Select(b => "level " + b.Item3), run.Lines.Where(l => l.StartsWith("level ")));
 		foreach (var (type, _, _) in buttons)
@@ -65,6 +66,8 @@ print Application.loadedLevelName
 		// The fade darkens again (0.7 after a second of fading in) once the first button is pressed.
 		float[] alpha = run.Lines.Where(l => l.StartsWith("Fader.")).Select(l => float.Parse(l.Substring(23))).ToArray();
 		Assert.True(alpha[0] < 0.72f && alpha[1] > alpha[0], string.Join(",", alpha));
+		// The next screen's fader fades in again after those presses.
+		Assert.True(float.Parse(run.Value("Fader2.FadeInOut.alpha")) < 1f, run.Value("Fader2.FadeInOut.alpha"));
 		// The first MainSong survives every load; the copies the later scenes bring are removed.
 		Assert.Contains("MainSong: active, position (0.0, 0.0, 0.0)", run.Lines);
 		Assert.Equal("error: print SongLastStoryPage: no object named SongLastStoryPage", run.Lines.Single(l => l.Contains("error")));
