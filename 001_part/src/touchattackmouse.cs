@@ -72,6 +72,7 @@ public class touchattackmouse : UnityEngine.MonoBehaviour
 					if (hit.collider.name == "BulletMiss")
 					{
 						StartCoroutine(playerstats.TalismanDeduct());
+						PointScript.NoBonus();
 						// The miss effect is placed 15 units in front of this object's camera, at
 						// the click position.
 						UnityEngine.Vector3 MissBulletPos = camera.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, 15f));

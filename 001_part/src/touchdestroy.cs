@@ -151,6 +151,7 @@ public class touchdestroy : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator DamageObject ()
         {
+		PointScript.IncreaseBonus();
 		AlienHP = AlienHP - (1 * TaoMasterAttack * TaoMasterCrit);
 		stopeffect = true;
 		
@@ -671,6 +672,7 @@ public class touchdestroy : MonoBehaviour
 			{
 				playerstats = GameObject.Find("TaoMaster").GetComponent("PlayerStats") as PlayerStats;
 				playerstats.ZombieAdd();
+				PointScript.IncreasePoint();
 			}
 	}
 	

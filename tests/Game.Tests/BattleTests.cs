@@ -4,7 +4,7 @@ using Xunit;
 
 public class BattleTests
 {
-	// A battle: robots 03, 05, 09, 12 and HUD slots, player, HUD, opening and end chats, a zombie
+	// A battle: robots 03, 05, 09, 12 and HUD slots, player, HUD, combo effects, opening and end chats, a zombie
 	// prefab, a spawn point shown when the opening chat ends, a camera path moving at 1 and 2 kills.
 	const string Scene = @"
 object ""Main Gui"" TransDoorScript
@@ -49,6 +49,14 @@ object GameSkipChat GUITexture GenericSceneSelectScript
 set GameSkipChat.GenericSceneSelectScript.StageSelect false
 set GameSkipChat.Transform.localScale 0.05,0.05,1
 object BulletMiss Collider
+object bonusfx2 AudioSource
+object bonusfx3 AudioSource
+object bonusfx4 AudioSource
+object bonusfx5 AudioSource
+object combo_x2 Animation
+object combo_x3 Animation
+object combo_x4 Animation
+object combo_x5 Animation
 object healthwarning
 object healthbarfill
 object Health GUIText HealthStats
@@ -135,7 +143,7 @@ set {p}powername01 fire";
 	}));
 
 	// The opening chat is skipped once it shows; the first zombie comes 2 s later.
-	static string Battle(string before = "", string after = "") =>
+	internal static string Battle(string before = "", string after = "") =>
 		Scene.Replace("ROBOTS", Robots) + before + "\nrun 2.5\nclick GameSkipChat\nrun 2\n" + after;
 
 	static string[] All(HostRun run, string path) =>

@@ -321,50 +321,38 @@ print mapname.ACam.cameramove
 	}
 
 	[Fact]
-	public void PointsAndCombosRaiseTheScoreAndCrystalsShowAtTheirLimits()
+	public void KillsAndHitsRaiseTheScoreAMissRestartsTheComboAndCrystalsFollow()
 	{
-		var run = new HostRun().Run(@"
+		// zombieA falls to two clicks: combo levels 1 and 2 add 1 + 2, the kill 1 more.
+		var run = new HostRun().Run(BattleTests.Battle(@"
 object Points GUIText PointScript
 object Result ResultScript
+set Result.ResultScript.limit01 4
+set Result.ResultScript.limit02 30
 object Crystaltest02 GUITexture
 object Crystaltest03 GUITexture
-object Crystaltest04 GUITexture
 set Crystaltest02.GUITexture.enabled false
 set Crystaltest03.GUITexture.enabled false
-set Crystaltest04.GUITexture.enabled false
-object bonusfx2 AudioSource
-object bonusfx3 AudioSource
-object bonusfx4 AudioSource
-object bonusfx5 AudioSource
-object combo_x2 Animation
-object combo_x3 Animation
-object combo_x4 Animation
-object combo_x5 Animation
-run 0.1
-call PointScript.IncreasePoint
-call PointScript.IncreasePoint2
-call PointScript.IncreaseBonus
-call PointScript.IncreaseBonus
-call PointScript.IncreaseBonus
-call PointScript.IncreaseBonus
-call PointScript.IncreaseBonus
-run 0.1
+prefab missfx
+set ""Main Camera.touchattackmouse.miss"" missfx", @"
+click zombie
+run 0.6
+click zombie
+run 3
 print Points.GUIText.text
 print Crystaltest02.GUITexture.enabled
-call PointScript.IncreaseBonus
-call PointScript.NoBonus
-call PointScript.IncreaseBonus
-set PointScript.pointrate 10
-run 0.1
+click BulletMiss
+run 0.6
+click zombie
+run 0.6
+click zombie
+run 3
 print Points.GUIText.text
-print Crystaltest02.GUITexture.enabled
 print Crystaltest03.GUITexture.enabled
-print Crystaltest04.GUITexture.enabled
-");
-		Assert.Contains("Points.GUIText.text = Points : 000000156", run.Lines);
-		Assert.Equal("Points : 000002770", run.Value("Points.GUIText.text"));
-		Assert.Equal(new[] { "Crystaltest02.GUITexture.enabled = False", "Crystaltest02.GUITexture.enabled = True",
-			"Crystaltest03.GUITexture.enabled = True", "Crystaltest04.GUITexture.enabled = False" },
-			run.Lines.Where(l => l.StartsWith("Crystaltest")));
+"));
+		Assert.Equal(new[] { "Points.GUIText.text = Points : 000000004", "Crystaltest02.GUITexture.enabled = True",
+			"Points.GUIText.text = Points : 000000008", "Crystaltest03.GUITexture.enabled = False" },
+			run.Lines.Where(l => l.StartsWith("Points.") || l.StartsWith("Crystaltest")));
+		Assert.DoesNotContain("error", run.Output);
 	}
 }
