@@ -4,13 +4,23 @@ using UnityEngine;
 public class RobotScript : MonoBehaviour 
 {
 	/// <summary>
-	/// Holds only a per-robot id set in the Inspector.
+	/// A per-robot id set in the Inspector. Start turns the robot off unless the robot save puts
+	/// this id in one of its three active slots.
 	/// </summary>
 	public int robotid;
 
     public virtual void Start () 
 	{
-
+		XMLRobotReader reader = new XMLRobotReader();
+		bool chosen = false;
+		for (int slot = 0; slot < 3; slot++)
+		{
+			reader.ReadActive(slot);
+			if (reader.ReadRobotId() == robotid)
+				chosen = true;
+		}
+		if (!chosen)
+			gameObject.SetActive(false);
 	}
 	
 }

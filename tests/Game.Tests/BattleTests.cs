@@ -153,14 +153,17 @@ set {p}powername01 fire";
 	{
 		var run = new HostRun();
 		Directory.CreateDirectory(run.Documents);
-		File.WriteAllText(Path.Combine(file.StartsWith("talisman") ? run.DataPath : run.Documents, file), xml);
+		File.WriteAllText(Path.Combine(file.StartsWith("talisman") || file.StartsWith("robot") ? run.DataPath : run.Documents, file), xml);
 		return run;
 	}
 
 	[Fact]
 	public void SetupRenamesRobotsAndHudThenAKillMovesTheCameraAndStrengthensZombies()
 	{
-		var run = new HostRun().Run(Battle("", @"
+		var run = WithSave("robotselection.xml", "<setting><active><robot robotid='12' pilotid='1' /><robot robotid='3' pilotid='2' />" +
+			"<robot robotid='9' pilotid='3' /></active></setting>");
+		run.Run(Battle(string.Concat(new[] { 3, 5, 9, 12 }.Select(r => $"add Robot{r:00} RobotScript\nset Robot{r:00}.RobotScript.robotid {r}\n")), @"
+print Robot05
 print Robot2
 print Robot02Icon.TransformScript.robotid
 print powerbutton02.SpecialShootScript.superpower
@@ -175,8 +178,9 @@ print mapname.ACam.ZombieSpawned
 print zombieA.touchdestroy.AlienHP
 print garbagecollector
 "));
+		Assert.StartsWith("Robot05: inactive", run.Lines.Single(l => l.StartsWith("Robot05")));
 		Assert.Contains("Robot2: active, position (0.1, 0.0, 0.0)", run.Lines);
-		Assert.Equal("5", run.Value("Robot02Icon.TransformScript.robotid"));
+		Assert.Equal("9", run.Value("Robot02Icon.TransformScript.robotid"));
 		Assert.Equal("power2", run.Value("powerbutton02.SpecialShootScript.superpower"));
 		Assert.Contains("healthbar02: active, position (0.2, 0.9, 0.0)", run.Lines);
 		Assert.Equal("Main Camera", run.Value("Robot3.Transform.parent"));

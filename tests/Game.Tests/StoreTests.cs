@@ -163,13 +163,16 @@ public class StoreTests
 	public void LobbyShowsTotalsRobotsAndChatsInTurn()
 	{
 		const string chat = "boychatbox=Boy;girlchatbox=Girl;lobbyrandomchat=LobbyChat;";
-		var run = Saves("money=777 power=25 health=90 talisman=200").Run("set Random.seed 7\n" + Each(Totals + " Boy Girl", o => O(o, "GUIText")) +
-			O("Holder", "", "Transform.position=1,2,0") + Each("2 5 7 9", r => O("Robot0" + r, "") + O("lobbyicon0" + r, "")) +
+		var run = Saves("money=777 power=25 health=90 talisman=200");
+		File.WriteAllText(Path.Combine(run.DataPath, "robotselection.xml"), "<setting><active>" +
+			Each("9 5 7", r => $"<robot robotid='{r}' pilotid='{r}' />") + "</active></setting>");
+		run.Run("set Random.seed 7\n" + Each(Totals + " Boy Girl", o => O(o, "GUIText")) +
+			O("Holder", "", "Transform.position=1,2,0") + Each("2 5 7 9", r => O("Robot0" + r, "RobotScript", "robotid=" + r) + O("lobbyicon0" + r, "")) +
 			O("Lobby", "LobbyReader", "textinfo=" + Totals.Replace(' ', ',') + ";weaponholder=Holder,Holder,Holder") + Each("LobbyChat Chat", o => O(o, "RandomChat")) +
 			S("LobbyChat", "RandomChat", chat + "ChatControl=true;chatrange=1;chatobject=Chat;repeatednumber=-1") + S("Chat", "RandomChat", chat + "chattext01=A1,A2,A3,A4") + "run 0.2\n" + Each(Totals, o => $"print {o}.GUIText.text\n") +
-			"print lobbyicon07\nrun 2\n" + string.Concat(Enumerable.Repeat("print Boy.GUIText.text\nprint Girl.GUIText.text\nrun 3\n", 6)));
-		// the totals, the third robot's icon placed, the chat not played twice in a row
-		Has(run, "= 25\n", "= 777\n", "= 90\n", "= 200\n", "lobbyicon07: active, position (1.0", "Same Dialogue");
+			"print lobbyicon09\nprint lobbyicon02\nrun 2\n" + string.Concat(Enumerable.Repeat("print Boy.GUIText.text\nprint Girl.GUIText.text\nrun 3\n", 6)));
+		// the totals, the chosen third robot's icon placed and the unchosen one's not, the chat not played twice in a row
+		Has(run, "= 25\n", "= 777\n", "= 90\n", "= 200\n", "lobbyicon09: active, position (1.0", "lobbyicon02: active, position (0.0", "Same Dialogue");
 		Assert.Equal("A1 A2 A3 A4", Values(run, "Boy.", "Girl."));
 	}
 
