@@ -17,8 +17,8 @@ public class XMLCaveReader
 	float _nRate;
 	DateTime _nDateTime;
 	/// <summary>
-	/// -1 means nothing cached yet, so the first ReadSelection call with any index of 0 or more
-	/// fills the cache.
+	/// -1 means nothing cached, as after every load, so each ReadSelection call with an index of 0
+	/// or more fills the cache.
 	/// </summary>
 	int _nSelectId = -1;
 		
@@ -45,6 +45,8 @@ public class XMLCaveReader
 			textAsset = (TextAsset) Resources.Load("defaultcave");
 			xml.LoadXml(textAsset.text);
 		}
+		// The document was just reloaded, so the cached cave no longer holds its values.
+		_nSelectId = -1;
 		if (_nSelectId != nSelectId)
 		{
 			int nCounter = 0;

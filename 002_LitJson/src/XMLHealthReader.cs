@@ -20,6 +20,9 @@ public class XMLHealthReader
 	public static void ResetFiles()
 	{
 		File.Delete(GetiPhoneDocumentsPath() + "/healthcollection.xml");
+		// The document stays cached, so it goes back to the default that a new load would give.
+		if (xml != null)
+			xml.LoadXml(((TextAsset) Resources.Load("defaulthealth")).text);
 		Debug.Log("Deleted Health Reset");
 	}
 	

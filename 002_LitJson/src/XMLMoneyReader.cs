@@ -4,8 +4,7 @@ using System.IO;
 using System.Xml;
 
 /// <summary>
-/// Money store. ReadMoney fills only totalmoney; the second total (newmap01) is never read from the
-/// file.
+/// Money store. ReadMoney fills both totals: totalmoney and the second one, newmap01.
 /// </summary>
 public class XMLMoneyReader
 {
@@ -34,6 +33,7 @@ public class XMLMoneyReader
 		}
         XmlNode node = xml.DocumentElement.SelectSingleNode("//selection/money");
         _nTotalamount = int.Parse(node.Attributes["totalmoney"].Value);
+        _nTotalamount2 = int.Parse(node.Attributes["newmap01"].Value);
 
 		return true;
 	}
@@ -42,9 +42,6 @@ public class XMLMoneyReader
 	{
 		return _nTotalamount;
 	}
-	/// <summary>
-	/// Stays 0 until set by AddTotalamount2 or WriteTotalamount2 on this instance.
-	/// </summary>
 	public int ReadTotalamount2()
 	{
 		return _nTotalamount2;
@@ -53,6 +50,9 @@ public class XMLMoneyReader
 	public static void ResetFiles()
 	{
 		File.Delete(GetiPhoneDocumentsPath() + "/moneycollection.xml");
+		// The document stays cached, so it goes back to the default that a new load would give.
+		if (xml != null)
+			xml.LoadXml(((TextAsset) Resources.Load("defaultmoney")).text);
 	}
 	
 	public static string GetiPhoneDocumentsPath()
@@ -76,10 +76,6 @@ public class XMLMoneyReader
 		XmlNode node = xml.DocumentElement.SelectSingleNode("//selection/money");
         node.Attributes["totalmoney"].Value = _nTotalamount.ToString();
 	}
-	/// <summary>
-	/// Starts from 0 instead of the stored newmap01 value, so it overwrites that value rather than
-	/// adding to it.
-	/// </summary>
 	public void AddTotalamount2(int nTotalamount2)
 	{
 		_nTotalamount2 += nTotalamount2;

@@ -47,6 +47,9 @@ public class XMLPowerReader
 	public static void ResetFiles()
 	{
 		File.Delete(GetiPhoneDocumentsPath() + "/powercollection.xml");
+		// The document stays cached, so it goes back to the default that a new load would give.
+		if (xml != null)
+			xml.LoadXml(((TextAsset) Resources.Load("defaultpower")).text);
 	}
 	
 	public static string GetiPhoneDocumentsPath()

@@ -40,9 +40,9 @@ public class XMLRobotReader
 			textAsset = (TextAsset)Resources.Load("defaultrobot");
 			xml.LoadXml(textAsset.text);
 		}
+		// The document was just reloaded, so neither cached slot holds its values any more.
+		_nActiveId = _nSelectId = -1;
 		
-		// Caches the last slot read; asking for the same slot again keeps the earlier values even
-		// though the file was just reloaded.
 		if (_nActiveId != nActiveId)
 		{
 			int nCounter = 0;
@@ -152,6 +152,8 @@ public class XMLRobotReader
 				Debug.Log("New unlock=" + unlock);
 			}
 		}
+		// ReadSelect reads the changed slot again.
+		_nSelectId = -1;
 	}
 	
 	public void Save()

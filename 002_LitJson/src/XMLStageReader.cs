@@ -35,9 +35,9 @@ public class XMLStageReader
 			textAsset = (TextAsset)Resources.Load("defaultstage");
 			xml.LoadXml(textAsset.text);
 		}
+		// The document was just reloaded, so the cached stage no longer holds its values.
+		_nSelectId = -1;
 		
-		// Cached by index, so rereading the same stage returns the earlier values, not the freshly
-		// loaded ones.
 		if (_nSelectId != nSelectId)
 		{		
 			int nCounter = 0;		

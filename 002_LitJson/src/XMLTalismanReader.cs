@@ -50,6 +50,9 @@ public class XMLTalismanReader
 	public static void ResetFiles()
 	{
 		File.Delete(GetiPhoneDocumentsPath() + "/talismancollection.xml");		
+		// The document stays cached, so it goes back to the default that a new load would give.
+		if (xml != null)
+			xml.LoadXml(((TextAsset) Resources.Load("defaulttalisman")).text);
 	}
 	
 	public static string GetiPhoneDocumentsPath()

@@ -117,11 +117,13 @@ object ""Main Camera"" Camera
 	[Fact]
 	public void NewGameDeletesCaveMoneyAndRobotSavesAndLoadsTheUpgradeStore()
 	{
-		var run = new HostRun().Run(Saves + "call StateDiagram.MoveState StartGame\nrun 0.1\nprint StateDiagram.gameState\nprint Background\n");
+		var run = new HostRun().Run(Saves + "call XMLMoneyReader.WriteTotalamount 1234\ncall StateDiagram.MoveState StartGame\nrun 0.1\nprint StateDiagram.gameState\n" +
+			"print Background\ncall XMLMoneyReader.ReadMoney\ncall XMLMoneyReader.ReadTotalamount\n");
 		Assert.Contains("level UpgradeStorePage", run.Lines);
 		Assert.Equal("UpgradeStore", run.Value("StateDiagram.gameState"));
 		Assert.Contains("error: print Background: no object named Background", run.Lines);
 		Assert.Equal(new[] { "healthcollection.xml" }, Directory.GetFiles(run.DataPath, "*.xml", SearchOption.AllDirectories).Select(Path.GetFileName));
+		Assert.Equal("500", run.Value("XMLMoneyReader.ReadTotalamount")); // the new game's gold, not the deleted save's
 	}
 
 	[Fact]
@@ -337,13 +339,50 @@ print xmlstorage.StoreData.lockboss
 	public void CaveIsReadFromTheDefaultWrittenSavedReadBackAndReset()
 	{
 		var run = new HostRun();
-		run.Run("call XMLCaveReader.ReadSelection 0\ncall XMLCaveReader.ReadConquered\ncall XMLCaveReader.WriteActiveCave 0 3 true true\ncall XMLCaveReader.Save\n");
-		Assert.Equal("False", run.Value("XMLCaveReader.ReadConquered"));
+		run.Run("call XMLCaveReader.ReadSelection 0\ncall XMLCaveReader.ReadConquered\ncall XMLCaveReader.WriteActiveCave 0 3 true true\ncall XMLCaveReader.Save\n" +
+			"call XMLCaveReader.ReadSelection 0\ncall XMLCaveReader.ReadConquered\n");
+		Assert.Equal(new[] { "XMLCaveReader.ReadConquered = False", "XMLCaveReader.ReadConquered = True" }, run.Lines.Where(l => l.Contains("ReadConquered")));
 		run.Run("call XMLCaveReader.ReadSelection 0\ncall XMLCaveReader.ReadCaveId\ncall XMLCaveReader.ReadConquered\ncall XMLCaveReader.ResetFiles\n");
 		Assert.Equal("3", run.Value("XMLCaveReader.ReadCaveId"));
 		Assert.Equal("True", run.Value("XMLCaveReader.ReadConquered"));
 		Assert.Null(run.SaveFile("caveselection.xml"));
 		run.Run("call XMLCaveReader.ReadSelection 0\ncall XMLCaveReader.ReadSelected\n");
 		Assert.Equal("False", run.Value("XMLCaveReader.ReadSelected"));
+	}
+
+	[Fact]
+	public void SaveReadersGiveBackWhatWasSavedAndResetToTheDefault()
+	{
+		var run = new HostRun();
+		run.Run("call XMLMoneyReader.ReadMoney\ncall XMLMoneyReader.WriteTotalamount2 40\ncall XMLMoneyReader.Save\n");
+		run.Run(@"call XMLMoneyReader.ReadMoney
+call XMLMoneyReader.AddTotalamount2 5
+call XMLMoneyReader.Save
+call XMLRobotReader.ReadActive 0
+call XMLRobotReader.ReadSelect 3
+call XMLRobotReader.WriteActiveRobot 0 7 4
+call XMLRobotReader.WriteSelectRobot 3 true
+call XMLRobotReader.ReadSelect 3
+call XMLRobotReader.ReadUnlock
+call XMLRobotReader.Save
+call XMLRobotReader.ReadActive 0
+call XMLRobotReader.ReadPilotId
+call XMLStageReader.ReadSelection 1
+call XMLStageReader.WriteActiveStage 1 2 1 false false
+call XMLStageReader.Save
+call XMLStageReader.ReadSelection 1
+call XMLStageReader.ReadLock
+call XMLHealthReader.ReadHealth
+call XMLHealthReader.WriteTotalamount 90
+call XMLHealthReader.Save
+call XMLHealthReader.ResetFiles
+call XMLHealthReader.ReadHealth
+call XMLHealthReader.ReadTotalamount
+");
+		Assert.Contains("newmap01=\"45\"", run.SaveFile("moneycollection.xml"));
+		Assert.Equal("True", run.Value("XMLRobotReader.ReadUnlock"));
+		Assert.Equal("4", run.Value("XMLRobotReader.ReadPilotId"));
+		Assert.Equal("False", run.Value("XMLStageReader.ReadLock"));
+		Assert.Equal("30", run.Value("XMLHealthReader.ReadTotalamount"));
 	}
 }

@@ -32,7 +32,7 @@ public class StoreTests
 		var run = new HostRun();
 		foreach (string[] s in saves.Split(' ').Select(x => x.Split('=')))
 		{
-			string dir = s[0] == "talisman" ? run.DataPath : run.Documents, more = s[0] == "health" ? " totalhealth2='50' totalhealth3='0' totalhealth4='0' totalhealth5='0'" : "";
+			string dir = s[0] == "talisman" ? run.DataPath : run.Documents, more = s[0] == "health" ? " totalhealth2='50' totalhealth3='0' totalhealth4='0' totalhealth5='0'" : s[0] == "money" ? " newmap01='0'" : "";
 			Directory.CreateDirectory(dir);
 			File.WriteAllText(Path.Combine(dir, s[0] + "collection.xml"), $"<selection><{s[0]} total{s[0]}='{s[1]}'{more} /></selection>");
 		}
