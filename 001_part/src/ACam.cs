@@ -102,6 +102,8 @@ public class ACam : MonoBehaviour
     public IEnumerator MoveNextPoint()
     {
         int i = 0;
+        // LoopMap moves wavepoint on, so a move still waiting then belongs to the old map.
+        int wave = wavepoint;
         while (i < SlotLimit)
         {
             if (!cameramove)
@@ -117,9 +119,9 @@ public class ACam : MonoBehaviour
             {
                 DisableButton();
                 // The power buttons stay off while the camera waits; a LoopMap during this wait
-                // sets FinishCycle and stops the move.
+                // stops the move.
                 yield return new WaitForSeconds(Timer);
-                if (FinishCycle)
+                if (FinishCycle || wave != wavepoint)
                     yield break;
                 EnableButton();
                 moneystats = GameObject.Find("Gold").GetComponent("MoneyStats") as MoneyStats;
@@ -179,8 +181,8 @@ public class ACam : MonoBehaviour
                 TouchDestroy.AlienAttackValue += (TouchDestroy.AlienAttackValue * zombieattack_percentage) / 100;
                 TouchDestroy.AmountDropMoney += (TouchDestroy.AmountDropMoney * money_percentage) / 100;
             }
-            // FinishCycle is true only during this rebuild, which makes any running MoveNextPoint
-            // stop after its wait.
+            // FinishCycle is true only during this rebuild; a MoveNextPoint still waiting stops
+            // after its wait, as wavepoint has moved on.
             FinishCycle = false;
             ZombiesSpawnPoints = Instantiate(SpawnPointPrefab) as GameObject;
             ZombiesSpawnPoints.transform.name = "ZombiesSpawnPoints";

@@ -92,14 +92,14 @@ public class HealthStats : MonoBehaviour {
 			healthstats.bossavailable = true;
 		}
 
-		// References to other scene objects are looked up only after this one-second wait. Until
-		// then taomaster and weapon01 to weapon03 are 0, so boss hits take no health, and
-		// bossscript is still null.
+		// The boss mesh is set at once, as a hit flashes it. References to other scene objects are
+		// looked up only after this one-second wait. Until then taomaster and weapon01 to weapon03
+		// are 0, so boss hits take no health, and bossscript is still null.
+		theboss = BossMeshName;
 		yield return new WaitForSeconds(1f);
 		
 		if (NotInGame == false){
 			taomaster = (int)(GameObject.Find("TaoMaster").GetComponent("PlayerStats") as PlayerStats).Attack;
-			theboss = BossMeshName;
 			weapon01 = (int)(GameObject.Find("Robot").GetComponent("SuperpowerDamage") as SuperpowerDamage).SuperDamage;
 			weapon02 = (int)(GameObject.Find("Robot2").GetComponent("SuperpowerDamage") as SuperpowerDamage).SuperDamage;
 			weapon03 = (int)(GameObject.Find("Robot3").GetComponent("SuperpowerDamage") as SuperpowerDamage).SuperDamage;
@@ -211,7 +211,7 @@ public class HealthStats : MonoBehaviour {
 		// This also runs right after the clamp above, recomputing the same full-health values.
 		if (drophealth <= starthealth){
 			healthPercentage = drophealth / starthealth * 100;
-			float n = healthPercentage/100;
+			float n = Mathf.Clamp01(healthPercentage/100);
 			Vector3 t = healthBar.localScale;
 			t.x = n;
 			healthBar.localScale = t;

@@ -220,7 +220,8 @@ public class InGameChat : MonoBehaviour {
             }
             this.AddNum = this.AddNum + 1;
             GameObject.Find("GameSkipChat").guiTexture.enabled = true;
-            AudioSource.PlayClipAtPoint(doorclosesound, transform.position);
+            if (mutesound == false)
+                AudioSource.PlayClipAtPoint(doorclosesound, transform.position);
 
             gameObject.guiTexture.texture = activateimage[0];
             // Every per-page array (characterChat, the three animation lists, nextcamera,

@@ -123,9 +123,10 @@ public class SpecialShootScript : MonoBehaviour
     public virtual IEnumerator TransitionScene()
     {
         // The shared cooldown gates both the special power and potions; ResetTime restarts it
-        // after each use.
+        // at once, so a second tap during the waits below finds it running, and after each use.
         if (poweractivated && IsTimeUp())
         {
+            ResetTime();
             if (!ConsumableItem)
             {
                 // Slow motion starts first; WaitForSeconds runs in scaled time, so the waits below

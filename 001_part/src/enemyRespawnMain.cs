@@ -38,7 +38,8 @@ public class enemyRespawnMain : UnityEngine.MonoBehaviour
     public virtual void ScanForTarget()
     {
         target = FindClosestEnemy();
-        var distance = UnityEngine.Vector3.Distance(this.transform.position, target.position);
+        // With nothing tagged, nothing is near, so the point may spawn.
+        var distance = target ? UnityEngine.Vector3.Distance(this.transform.position, target.position) : System.Single.PositiveInfinity;
         // A distance exactly equal to spawnRange changes neither flag, so the previous state
         // stays.
         if (distance < spawnRange)

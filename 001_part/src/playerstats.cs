@@ -214,7 +214,7 @@ public class PlayerStats : MonoBehaviour
 		transdoorscript3.CloseDoor();
 		transdoorscript4.CloseDoor();
 		transdoorscript5.CloseDoor();
-		ingamechat.CloseDoor();		
+		ingamechat2.CloseDoor();		
 		// The HUD comes back one second later, once the doors have closed.
 		StartCoroutine_Auto(GUIBackToPlace ());
 		print("wait bug");

@@ -218,6 +218,8 @@ public class touchdestroy : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator SuperDamage01()
         {
+		// The frame's wait comes first, so a kill or another power in that frame is seen.
+		yield return null;
 		if (AlienDead==false)
 		{
 			// If several element flags are set, the last one checked wins. If none is set,
@@ -229,7 +231,6 @@ public class touchdestroy : MonoBehaviour
 			if(element03)
 				extradamage = Tao01Element03;
 
-			yield return null;	
 			
 			
 		
@@ -249,6 +250,7 @@ public class touchdestroy : MonoBehaviour
 
 
 			GUIDamageText.guiText.text = string.Empty + (1 * (Tao01Super + extradamage));
+		}
 			// A super power sets the crit used by later taps on this enemy, not by this hit.
 			TaoMasterCrit = Tao01Crit;
 			if(TaoMasterCrit > 1)
@@ -259,7 +261,6 @@ public class touchdestroy : MonoBehaviour
 			 	StartCoroutine(CritBackNormal());
 			 	critagain = true;
 			 }
-		}
 			if(GetComponent(typeof(zombiehop))!=null)
 			{	
 			(gameObject.GetComponent(typeof(zombiehop)) as zombiehop).stoptime = Tao01StopTime;
@@ -323,13 +324,13 @@ public class touchdestroy : MonoBehaviour
 			GUIDamageText.transform.position = cam.WorldToViewportPoint (thisTransform.position + offset);
 
 			GUIDamageText.guiText.text = string.Empty + (1 * (Tao02Super + extradamage));
+		}
 			TaoMasterCrit = Tao02Crit;
 			if(TaoMasterCrit > 1)
 			{
 			 	StartCoroutine(CritBackNormal());
 			 	critagain = true;
 			 }
-		}
 
 		if(GetComponent(typeof(zombiehop))!=null)
 		{		 
@@ -391,6 +392,7 @@ public class touchdestroy : MonoBehaviour
 			GUIDamageText.SetActive(true);
 			GUIDamageText.transform.position = cam.WorldToViewportPoint (thisTransform.position + offset);
 			GUIDamageText.guiText.text = string.Empty + (1 * (Tao03Super + extradamage));
+		}
 			if (GUIDamageText == null)
 				Debug.Log ("no asset attach");
 				TaoMasterCrit = Tao03Crit;
@@ -399,7 +401,6 @@ public class touchdestroy : MonoBehaviour
 			 	StartCoroutine(CritBackNormal());
 			 	critagain = true;
 			 }
-		}
 		if(GetComponent(typeof(zombiehop))!=null)	
 		{	
 			(gameObject.GetComponent(typeof(zombiehop)) as zombiehop).stoptime = Tao03StopTime;

@@ -151,8 +151,9 @@ public class zombiehop : MonoBehaviour {
 		yield return new WaitForSeconds(0.1f);
 		StartCoroutine(GethitAnimation());
 		yield return new WaitForSeconds(this.animation["beingHit"].length + stoptime);
-		moving = true;
-		hopping = true;
+		// In attack mode the enemy stays put and stops jumping for good.
+		moving = !ZombieAttackMode;
+		hopping = !ZombieAttackMode;
 		stoptime = 0;
 		
 		// Once the enemy has reached the attack zone, the second hit turns off its collider, so

@@ -111,9 +111,6 @@ set SpawnPoint.enemyRespawn.SpawnDelayTime 0.5
 set SpawnPoint.enemyRespawn.RandomMove false
 active SpawnPoint false
 set GameChatBegin.InGameChat.hiddenspawnpoint SpawnPoint
-object farmarker
-tag farmarker kiongxi
-set farmarker.Transform.position 0,0,500
 object mapname Animation ACam
 clip mapname point02 2
 set mapname.ACam.zombieprefab zombieA
@@ -255,8 +252,12 @@ print Health.GUIText.text
 print healthwarning.Transform.localScale
 print mapname.ACam.ZombieSpawned
 run 2
+clip zombie AttackScreen 1
 trigger zombie ZombieAttackAnimation
-run 1
+click zombie
+run 0.5
+print zombie.zombiehop.hopping
+run 2.7
 print Health.HealthStats.drophealth
 print ""Main Camera""
 print TaoMaster.PlayerStats.playeralive
@@ -267,6 +268,7 @@ print deadbuttons.Transform.position
 		Assert.Equal("15/30", run.Value("Health.GUIText.text"));
 		Assert.Equal("(3.0, 3.0, 1.0)", run.Value("healthwarning.Transform.localScale"));
 		Assert.Equal("1", run.Value("mapname.ACam.ZombieSpawned"));
+		Assert.Equal("False", run.Value("zombie.zombiehop.hopping"));
 		Assert.Equal("-1", run.Value("Health.HealthStats.drophealth"));
 		Assert.Contains("Main Camera: active, position (5.0, 1.0, -3.0)", run.Lines);
 		Assert.Equal("False", run.Value("TaoMaster.PlayerStats.playeralive"));
@@ -345,7 +347,7 @@ set {o}.PotionAndBag.Sign sign";
 	[Fact]
 	public void PotionsHealAndSaveOneFewerBagsAddTalismansNoneLeftDoNothing()
 	{
-		var run = WithSave("healthcollection.xml", "<selection><health totalhealth=\"30\" totalhealth2=\"1\" totalhealth3=\"0\" totalhealth4=\"0\" totalhealth5=\"0\" /></selection>");
+		var run = WithSave("healthcollection.xml", "<selection><health totalhealth=\"30\" totalhealth2=\"2\" totalhealth3=\"0\" totalhealth4=\"0\" totalhealth5=\"0\" /></selection>");
 		run.Run(Store + @"run 0.1
 set xmlstorage.StoreData.activeitem 0,1,4
 set xmlstorage.StoreData.potion 0,2,0,0,0,0
@@ -361,6 +363,7 @@ set potionbutton.SpecialShootScript.PotionLevel01 true
 set potionbutton.SpecialShootScript.ConsumableCount potioncount
 set potionbutton.SpecialShootScript.healthBar potioncount
 set potionbutton.SpecialShootScript.rechargebutton p0,p1,p2
+set potionbutton.SpecialShootScript.AmountAddLife 5
 object StatsPotion GUIText PotionStats
 set StatsPotion.PotionStats.PotionLevel01 true
 set StatsPotion.PotionStats.PotionText01 StatsPotion
@@ -370,6 +373,10 @@ set zombieA.touchdestroy.AlienAttackValue 15", @"
 print StatsPotion.GUIText.text
 trigger zombie ZombieAttackAnimation
 run 1
+touch potionbutton
+touch potionbutton
+run 0.5
+print Health.HealthStats.drophealth
 touch potionbutton
 run 0.5
 print Health.HealthStats.drophealth
@@ -386,8 +393,8 @@ touch bagslot
 run 0.5
 print TaoMaster.PlayerStats.AmountTalisman
 "));
-		Assert.Equal("1", run.Value("StatsPotion.GUIText.text"));
-		Assert.Equal(new[] { "25", "25", "30" }, All(run, "Health.HealthStats.drophealth"));
+		Assert.Equal("2", run.Value("StatsPotion.GUIText.text"));
+		Assert.Equal(new[] { "20", "25", "25", "30" }, All(run, "Health.HealthStats.drophealth")); // a potion a tap, however quick
 		Assert.Contains("totalhealth2=\"0\"", run.SaveFile("healthcollection.xml"));
 		Assert.Equal(new[] { "165", "165" }, All(run, "TaoMaster.PlayerStats.AmountTalisman"));
 		Assert.Contains("<potion01>1</potion01>", run.SaveFile("LeaderboardData.xml"));
@@ -417,7 +424,7 @@ print GameText.GUIText.enabled
 		Assert.Contains("totalmoney=\"700\"", run.SaveFile("moneycollection.xml"));
 		Assert.Contains("<stage stageid=\"3\" lock=\"False\"", run.SaveFile("stageselection.xml"));
 		Assert.Contains("<stagelock04>true</stagelock04>", run.SaveFile("LeaderboardData.xml"));
-		Assert.Contains("GameChatEnd: active, position (0.0, 0.5, 0.0), texture none", run.Lines);
+		Assert.Contains("GameChatEnd: active, position (0.5, 0.5, 0.0), texture none", run.Lines);
 		Assert.Equal("True", run.Value("GameText.GUIText.enabled"));
 	}
 }

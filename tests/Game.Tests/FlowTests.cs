@@ -268,6 +268,7 @@ print Zombie2.touchdestroy.AlienHP
 print Zombie2.touchdestroy.AmountDropMoney
 print Zombie1.zombiehop.JumpDistance
 run 2
+print Zombie2.touchdestroy.AlienHP
 send mapname AddZombiePoint
 send mapname AddZombiePoint
 send mapname AddZombiePoint
@@ -283,7 +284,8 @@ print g0
 		Assert.Equal("22", run.Value("Zombie1.touchdestroy.AlienHP"));
 		Assert.Contains("garbagecollector: active", run.Output);
 		Assert.Equal("0", run.Value("mapname.ACam.ZombieSpawned"));
-		Assert.Equal("60", run.Value("Zombie2.touchdestroy.AlienHP"));
+		// the move the second kill started was still waiting when the map looped: it buffs nothing
+		Assert.Equal(new[] { "60", "60" }, run.Lines.Where(l => l.StartsWith("Zombie2.touchdestroy.AlienHP")).Select(l => l.Substring(31)));
 		Assert.Equal("220", run.Value("Zombie2.touchdestroy.AmountDropMoney"));
 		Assert.Equal(new[] { "mapname.ACam.wavepoint = 1", "mapname.ACam.wavepoint = 2" }, run.Lines.Where(l => l.StartsWith("mapname.ACam.wavepoint")));
 		Assert.Equal(new[] { "Zombie1.zombiehop.JumpDistance = 11", "Zombie1.zombiehop.JumpDistance = 11" }, run.Lines.Where(l => l.Contains("JumpDistance")));
