@@ -12,7 +12,7 @@ public class DragStuff : MonoBehaviour
 	private float scrollDistanceY;
 	private RaycastHit hit;
 	private int layerMask;
-	public int boostlimit;
+	public float boostlimit;
 
 	public DragStuff()
 	{
@@ -61,7 +61,7 @@ public class DragStuff : MonoBehaviour
 		
 		if ( Input.touchCount == 0 ) 
 		{
-			boostlimit = (int)(boostlimit + Time.deltaTime);
+			boostlimit = boostlimit + Time.deltaTime;
 		}
 	}
 }

@@ -151,6 +151,7 @@ public class FacebookScript : MonoBehaviour
 		{
 			// Cancel only hides the popup.
 			PopUp.SetActive(false);
+			LockButton = false;
 			yield break;
 		}
 

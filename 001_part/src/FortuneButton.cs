@@ -16,7 +16,8 @@ public class FortuneButton: MonoBehaviour
 	public	bool	EnableConfirm;
 	public	bool	EnableCancel;
 	/// <summary>
-	/// Static, so every button shares one lock, and each Start clears it.
+	/// Static, so every button shares one lock, and each Start clears it. Confirm sets it, so the
+	/// answers are sent once.
 	/// </summary>
 	[System.NonSerialized]
 	static public bool	locked;
@@ -85,12 +86,11 @@ public class FortuneButton: MonoBehaviour
 		   else 
 		   if (ForQuestion == 9) { fortuneteller.Server09 = serverID;}
 		}
-		else if (EnableConfirm)
+		else if (EnableConfirm && !locked)
 		{ 
 			fortuneteller.SendToServer();
 			locked = true;
 			PopUp.SetActive(true);
-			locked = false;
 		}
 		else if (EnableCancel)
 		{ 

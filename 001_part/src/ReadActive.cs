@@ -103,7 +103,7 @@ public class ReadActive : MonoBehaviour
 			
 			weaponDragGui.guiTexture.enabled = false;
 			
-			TimeReset();
+			Invoke("TimeReset", 0.5f);
 		}
 		
 		if(collision.gameObject.name == "weaponslot02" && slot02detected)
@@ -128,7 +128,7 @@ public class ReadActive : MonoBehaviour
 			
 			weaponDragGui.guiTexture.enabled = false;
 			
-			TimeReset();
+			Invoke("TimeReset", 0.5f);
 		}
 		
 		if(collision.gameObject.name == "weaponslot03" && slot03detected)
@@ -153,11 +153,14 @@ public class ReadActive : MonoBehaviour
 			
 			weaponDragGui.guiTexture.enabled = false;
 			
-			TimeReset();
+			Invoke("TimeReset", 0.5f);
 		}
 	}
 	
 	
+	/// <summary>
+	/// Runs half a second after a drop on a slot, once the dragged robot is back home.
+	/// </summary>
 	public virtual void TimeReset ()
 	{
 		slot01detected = true;

@@ -109,18 +109,27 @@ public class RobotSelectScript : MonoBehaviour
     public void Slot01(int newrobotID)
     {
         robotActive[0].id = robotSelect[newrobotID - 1].id;
+        robotActive[0].robot = robotSelect[newrobotID - 1].robot;
+        robotActive[0].pilotid = robotSelect[newrobotID - 1].pilotid;
+        robotActive[0].icon = robotSelect[newrobotID - 1].icon;
         Debug.Log("new active01");
     }
 
     public void Slot02(int newrobotID)
     {
         robotActive[1].id = robotSelect[newrobotID - 1].id;
+        robotActive[1].robot = robotSelect[newrobotID - 1].robot;
+        robotActive[1].pilotid = robotSelect[newrobotID - 1].pilotid;
+        robotActive[1].icon = robotSelect[newrobotID - 1].icon;
         Debug.Log("new active02");
     }
 
     public void Slot03(int newrobotID)
     {
         robotActive[2].id = robotSelect[newrobotID - 1].id;
+        robotActive[2].robot = robotSelect[newrobotID - 1].robot;
+        robotActive[2].pilotid = robotSelect[newrobotID - 1].pilotid;
+        robotActive[2].icon = robotSelect[newrobotID - 1].icon;
         Debug.Log("new active03");
     }
     /// <summary>

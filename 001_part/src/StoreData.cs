@@ -182,6 +182,7 @@ public class StoreData : MonoBehaviour
 			RateUsGooglePlayDone = myData.iUser.RateUsGooglePlayDone;
 			RateUsAppStoreDone = myData.iUser.RateUsAppStoreDone;
 			
+			gold = myData.iUser.gold;
 			slot[0]=myData.iUser.slot01;
 			slot[1]=myData.iUser.slot02;
 			slot[2]=myData.iUser.slot03;

@@ -98,8 +98,8 @@ public class UpgradeHealth : MonoBehaviour {
 
 		int HealthPrice = ((GameObject.Find("Total Money").GetComponent("TotalMoneyScript") as TotalMoneyScript).pricehealth);
 		
-		// With enough money but healthmax true, nothing is bought and only a log is written; the
-		// popup still closes.
+		// With enough money but healthmax true, nothing is bought; the popup still closes and
+		// dragsubject comes back.
 		if(TotalBalance >= HealthPrice){
 			if (healthmax == false) {
 				//Deduct money
@@ -123,6 +123,7 @@ public class UpgradeHealth : MonoBehaviour {
 			}
 			if (healthmax == true) {
 				Debug.Log ("maximum talisman");				
+				dragsubject.transform.position = new Vector3(0, dragsubject.transform.position.y, dragsubject.transform.position.z);
 			}
 		}else  if(TotalBalance < HealthPrice){
 			cancelmenu.SetActive(true);

@@ -85,8 +85,8 @@ public class UpgradePower : UnityEngine.MonoBehaviour
 		int PowerPrice = ((TotalMoneyScript)UnityEngine.GameObject.Find("Total Money").GetComponent("TotalMoneyScript")).pricepower;
 		if (TotalBalance >= PowerPrice)
 		{
-			// At the cap the money is not spent and dragsubject2 stays at x 100, while the popup
-			// below still closes.
+			// At the cap the money is not spent; the popup below still closes and dragsubject2
+			// comes back.
 			if (!powermax)
 			{
 				totalmoneyscript = (TotalMoneyScript)UnityEngine.GameObject.Find("Total Money").GetComponent("TotalMoneyScript");
@@ -98,6 +98,7 @@ public class UpgradePower : UnityEngine.MonoBehaviour
 			if (powermax)
 			{
 				UnityEngine.Debug.Log("maximum power");
+				dragsubject.transform.position = (new UnityEngine.Vector3(0f, dragsubject.transform.position.y, dragsubject.transform.position.z));
 			}
 		}
 		else if (TotalBalance < PowerPrice)

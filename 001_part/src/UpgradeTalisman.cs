@@ -83,8 +83,7 @@ public class UpgradeTalisman : UnityEngine.MonoBehaviour
 		int TalismanPrice = ((TotalMoneyScript)UnityEngine.GameObject.Find("Total Money").GetComponent("TotalMoneyScript")).pricetalisman;
 		if (TotalBalance >= TalismanPrice)
 		{
-			// At the cap no money is taken, and dragsubject2 stays at x 100 even though the popup
-			// closes.
+			// At the cap no money is taken; the popup closes and dragsubject2 comes back.
 			if (!talismanmax)
 			{
 				totalmoneyscript = (TotalMoneyScript)UnityEngine.GameObject.Find("Total Money").GetComponent("TotalMoneyScript");
@@ -96,6 +95,7 @@ public class UpgradeTalisman : UnityEngine.MonoBehaviour
 			if (talismanmax)
 			{
 				UnityEngine.Debug.Log("maximum talisman");
+				dragsubject.transform.position = (new UnityEngine.Vector3(0f, dragsubject.transform.position.y, dragsubject.transform.position.z));
 			}
 		}
 		else if (TotalBalance < TalismanPrice)

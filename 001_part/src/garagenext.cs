@@ -22,9 +22,9 @@ public class garagenext : UnityEngine.MonoBehaviour
 				UnityEngine.Touch t = UnityEngine.Input.GetTouch(i);
 				if ((t.phase == UnityEngine.TouchPhase.Began && guiTexture.HitTest(t.position)))
 				{
-					// Every began touch that hits the texture starts its own coroutine, so two
-					// fingers on the button start the game twice.
+					// One transition a frame, however many fingers are on the button.
 					StartCoroutine(TransitionScene());
+					break;
 				}
 			}
 		}

@@ -38,6 +38,11 @@ namespace UnityEngine
 		{
 			StandIn.invokes.Add(new StandIn.Invocation(this, methodName, Time.time + time, repeatRate));
 		}
+		/// <summary>Once, after time seconds (rate -1 marks it).</summary>
+		public void Invoke(string methodName, float time)
+		{
+			StandIn.invokes.Add(new StandIn.Invocation(this, methodName, Time.time + time, -1));
+		}
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -280,7 +285,8 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (Time.time < i.at - 1e-4f || !invokes.Contains(i)) continue;
-				i.at += Math.Max(i.rate, FrameTime);
+				if (i.rate < 0) invokes.Remove(i);
+				else i.at += Math.Max(i.rate, FrameTime);
 				if (i.owner.go.activeInHierarchy) Call(i.owner, i.method, null, false);
 			}
 			foreach (Animation a in Live().Select(g => g.animation).Where(a => a != null).ToArray())

@@ -44,9 +44,10 @@ set A{question}_{id}.FortuneButton.serverID {id}
 		string answers = string.Concat(ids.Select((id, i) => Answer(i + 1, id)));
 		string presses = string.Concat(ids.Take(8).Select((id, i) => Press($"A{i + 1}_{id}")));
 		var run = new HostRun().Run(Survey + answers + "run 0.1\n" + presses +
-			"print ButtonConfirm\n" + Press("A9_3") + "print ButtonConfirm\n" + Press("ButtonConfirm") + "print ThankYou\n");
+			"print ButtonConfirm\n" + Press("A9_3") + "print ButtonConfirm\n" + Press("ButtonConfirm", 2, 0) + Press("ButtonConfirm") + "print ThankYou\n");
 		Assert.Equal(new[] { "inactive", "active" },
 			run.Lines.Where(l => l.StartsWith("ButtonConfirm:")).Select(l => l.Split(' ', ',')[1]));
+		// sent once, however often Confirm is pressed
 		Assert.Equal(new[] { "GenderFemale", "Age26to30", "OccWorker", "WhrAdvert", "TimeNight", "GmtimeLess2", "PriceOk", "LikeMusic", "LenghtLong" },
 			run.Lines.Where(l => l.StartsWith("survey ")).Select(l => l.Substring(7)));
 		Assert.StartsWith("ThankYou: active", run.Lines.Single(l => l.StartsWith("ThankYou:")));
@@ -97,17 +98,23 @@ set Weibo.FacebookScript.PopUp PopUp
 set Weibo.FacebookScript.PopUpText PopUpText
 object SignUp GUITexture AudioSource WeiboScriptSignUp
 set SignUp.WeiboScriptSignUp.activatebutton su,supressed
+object Close GUITexture FacebookScript
+set Close.FacebookScript.activatebutton x,xpressed
+set Close.FacebookScript.EnableCancel true
+set Close.FacebookScript.PopUp PopUp
 run 0.1
 ";
 
 	[Fact]
 	public void SocialRewardsPayOnceAndKeepTheirFlagsSaved()
 	{
-		var run = new HostRun().Run(Social + Press("Facebook", 2, 1.5) + "print PopUp\nprint MoneyText.GUIText.text\n" + Press("SignUp", 1, 1));
+		var run = new HostRun().Run(Social + Press("Facebook", 2, 1.5) + "print PopUp\nprint MoneyText.GUIText.text\n" + Press("SignUp", 1, 1) +
+			Press("Close", 1, 0.5) + "active PopUp true\n" + Press("Close", 1, 0.5) + "print PopUp\n");
 		Assert.Equal(2, run.Lines.Count(l => l == "url https://www.facebook.com/pages/Example-Game-Page/100000000000000"));
 		Assert.Contains("url http://www.weibo.com/signup/signup.php", run.Lines);
 		Assert.Single(run.Lines, "Give gold for a Facebook like");
-		Assert.Contains(run.Lines, l => l.StartsWith("PopUp: active"));
+		// the popup shows, and Close hides it each time
+		Assert.Equal(new[] { "active", "inactive" }, run.Lines.Where(l => l.StartsWith("PopUp:")).Select(l => l.Split(' ', ',')[1]));
 		Assert.Equal("5500", run.Value("MoneyText.GUIText.text"));
 		Assert.Contains("<FaceBookDone>true</FaceBookDone>", run.SaveFile("LeaderboardData.xml"));
 

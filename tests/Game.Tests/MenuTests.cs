@@ -222,6 +222,8 @@ drag Map 960 320
 print Map
 drag Map 0 640
 print Map
+run 1
+print slidecontrol.DragStuff.boostlimit
 touch Stage1
 run 0.5
 click Confirm1
@@ -235,6 +237,7 @@ print MainSong
 		Assert.Equal(new[] { "inactive", "active", "inactive" }, run.Lines.Where(l => l.StartsWith("Popup1")).Select(l => l.Split(' ', ',')[1]));
 		Assert.Contains("Stage1: active, position (0.2, 0.5, 0.0), texture open", run.Lines);
 		Assert.Equal(new[] { "Map: active, position (2.5, 0.0, 0.0)", "Map: active, position (0.4, 1.1, 0.0)" }, run.Lines.Where(l => l.StartsWith("Map:")));
+		Assert.InRange(float.Parse(run.Value("slidecontrol.DragStuff.boostlimit")), 0.9f, 1.1f); // a second without touches
 		Assert.Equal("level PlayPage01", run.Lines.Single(l => l.StartsWith("level ")));
 		Assert.Equal("1", run.Value("PlayStoryScript.currentpagenumber"));
 		Assert.Equal("0", run.Value("AudioListener.volume"));

@@ -62,12 +62,16 @@ public class StoreTests
 	public void UpgradeSpendsTheLevelsPriceAndRaisesIt()
 	{
 		var run = new HostRun().Run(Upgrade() + "touch BuyHealthButton\nprint dragsubject2\nclick Healthconfirm\nrun 0.5\nprint HealthPopup\nprint Health1\n" +
-			"print HealthInfo.GUIText.text\nprint GUIHealthIcon\nclick BuyPowerButton\nclick Powerconfirm\nrun 0.5\nprint \"Total Power.GUIText.text\"\n");
+			"print HealthInfo.GUIText.text\nprint GUIHealthIcon\nclick BuyPowerButton\nclick Powerconfirm\nrun 0.5\nprint \"Total Power.GUIText.text\"\n" +
+			string.Concat(new[] { ("Health", 60), ("Power", 20), ("Talisman", 160) }.Select(t => $"set Buy{t.Item1}Button.Upgrade{t.Item1}.BalanceLevel {t.Item2}\n" +
+				$"run 0.1\nclick Buy{t.Item1}Button\nclick {t.Item1}confirm\nrun 0.5\nprint dragsubject2\n")));
 		// the popup opens and closes, the icons follow, power's label shows its new level
 		Has(run, "dragsubject2: active, position (100", "HealthPopup: inactive", "texture health1\n", "texture net1\n", "HealthInfo.GUIText.text = Health2",
 			"Power.GUIText.text = L20");
 		Saved(run, "health=60");
 		Saved(run, "money=250"); // 500 - 100 - 150 (health's second price)
+		// a confirm at each top level sells nothing and brings dragsubject2 back
+		Assert.Equal(3, run.Lines.Count(l => l.StartsWith("dragsubject2: active, position (0.0")));
 		Assert.DoesNotContain("error", run.Output);
 	}
 
@@ -95,13 +99,16 @@ public class StoreTests
 	public void ShopBuysEquipsSavesAndLoadsTheLobby()
 	{
 		var run = Saves("money=1000");
-		run.Run(Shop + "click Item4\n" + Buy + "print InfoText.GUIText.text\nclick \"button equip\"\nrun 0.3\nclick confirm2\nrun 0.3\n");
+		run.Run(Shop + "click Item4\n" + Buy + "print InfoText.GUIText.text\nclick \"button equip\"\nrun 0.3\nset xmlstorage.StoreData.gold 250\n" +
+			$"set xmlstorage.StoreData.stagelock {Seq(15, i => i == 12 || i == 13)}\nclick confirm2\nrun 0.3\n");
 		Has(run, "BuyPopup: active", "目前数量 ：1", "level Lobby");
 		Saved(run, "money=200");
 		Assert.Contains("<bagpack01>1</bagpack01>", run.SaveFile("LeaderboardData.xml"));
 		Assert.DoesNotContain("error", run.Output);
-		run.Run(Shop + "print EquipedBag\n"); // the saved equip shows on the next visit
+		run.Run(Shop + "print EquipedBag\nprint xmlstorage.StoreData.gold\nprint xmlstorage.StoreData.stagelock\n"); // the saved equip shows on the next visit
 		Assert.Contains("texture bag1", run.Output);
+		Assert.Equal("250", run.Value("xmlstorage.StoreData.gold"));
+		Assert.EndsWith("False,False,True,True,False", run.Value("xmlstorage.StoreData.stagelock"));
 	}
 
 	[Fact]
@@ -136,12 +143,14 @@ public class StoreTests
 	public void GarageUnlocksARobotAndNextSavesTheSlots()
 	{
 		var run = Saves("money=5000").Run(Garage + "collide RobotIcon4 weaponDrag\nrun 0.2\ndrag weaponDragMAIN 600 400\nprint weaponDragMAIN\n" +
-			Pick4 + "drag weaponDragMAIN 600 400\nprint weaponDragMAIN\nrun 0.1\ncollide weaponDrag weaponslot01\nrun 0.2\nprint s1g4.Renderer.enabled\nclick ControlPotion\nrun 0.1\n" +
+			Pick4 + "drag weaponDragMAIN 600 400\nprint weaponDragMAIN\nrun 0.1\ncollide weaponDrag weaponslot01\nrun 0.2\nprint s1g4.Renderer.enabled\nprint wg4.Renderer.enabled\nrun 0.5\nprint wg4.Renderer.enabled\nclick ControlPotion\nrun 0.1\n" +
 			"click ControlPotionOK\nrun 0.6\nprint PotionText.GUIText.text\ntouch ButtonConfirm\nrun 0.3\n");
 		// the drag moves robot 4 only once unlocked
 		Has(run, "MAIN: active, position (0.0, 0.0", "MAIN: active, position (0.6", "s1g4.Renderer.enabled = True", "PotionText.GUIText.text = 51", "level Lobby");
 		string robots = run.SaveFile("robotselection.xml");
 		Assert.Equal("423", string.Concat(robots.Split("robotid=\"").Skip(1).Select(x => x[0])));
+		Assert.Equal("423", string.Concat(robots.Split("pilotid=\"").Skip(1).Select(x => x[0]))); // robot 4 took its own pilot to slot 1
+		Assert.Equal("False True", Values(run, "wg4.")); // the dropped robot's graphic hides till it is home
 		Assert.Equal(5, robots.Split("True").Length); // four unlocked
 		Saved(run, "money=3000");
 		Saved(run, "health2=51");
