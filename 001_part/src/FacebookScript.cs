@@ -134,6 +134,7 @@ public class FacebookScript : MonoBehaviour
 				PopUpText.guiText.text = "Give us a WBConnect status and get a 100gold reward.";
 				storedata.WBConnectDone = true;
 				totalmoneyscript.PurchaseItem(-10000);
+				storedata.Save();
 				lobbyreader.FacebookAddMoney();
 				Debug.Log("Give gold for a Weibo like");
 			}

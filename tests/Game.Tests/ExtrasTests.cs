@@ -98,6 +98,11 @@ set Weibo.FacebookScript.PopUp PopUp
 set Weibo.FacebookScript.PopUpText PopUpText
 object SignUp GUITexture AudioSource WeiboScriptSignUp
 set SignUp.WeiboScriptSignUp.activatebutton su,supressed
+object Connect GUITexture FacebookScript
+set Connect.FacebookScript.activatebutton c,cpressed
+set Connect.FacebookScript.EnableWeiboConnect true
+set Connect.FacebookScript.PopUp PopUp
+set Connect.FacebookScript.PopUpText PopUpText
 object Close GUITexture FacebookScript
 set Close.FacebookScript.activatebutton x,xpressed
 set Close.FacebookScript.EnableCancel true
@@ -118,11 +123,13 @@ run 0.1
 		Assert.Equal("5500", run.Value("MoneyText.GUIText.text"));
 		Assert.Contains("<FaceBookDone>true</FaceBookDone>", run.SaveFile("LeaderboardData.xml"));
 
-		run.Run(Social + Press("Facebook", 1, 1.5) + Press("Weibo", 1, 1.5) + "print MoneyText.GUIText.text\n");
+		run.Run(Social + Press("Connect", 1, 1.5));
+		run.Run(Social + Press("Facebook", 1, 1.5) + Press("Weibo", 1, 1.5) + "print MoneyText.GUIText.text\n" + Press("Connect", 1, 1.5));
 		Assert.Contains("You already rewarded Facebook", run.Lines);
+		Assert.Contains("You already rewarded WeiboConnect", run.Lines); // its flag was saved too
 		Assert.Contains("url http://www.weibo.com/u/1000000000/", run.Lines);
-		Assert.Equal("10500", run.Value("MoneyText.GUIText.text"));
-		Assert.Contains("totalmoney=\"10500\"", run.SaveFile("moneycollection.xml"));
+		Assert.Equal("20500", run.Value("MoneyText.GUIText.text"));
+		Assert.Contains("totalmoney=\"20500\"", run.SaveFile("moneycollection.xml"));
 	}
 
 	public const string InApp = Lobby + @"
