@@ -120,7 +120,7 @@ public class XMLRobotReader
 		// last slash on; for example "/a/b/Documents" becomes "/a".
 		string pathUserDocumentsFolder = Application.persistentDataPath.Substring(0, Application.persistentDataPath.Length-5);
 		pathUserDocumentsFolder = pathUserDocumentsFolder.Substring(0, pathUserDocumentsFolder.LastIndexOf('/'));
-		return pathUserDocumentsFolder + string.Empty;
+		return pathUserDocumentsFolder;
 	}
 	
 	public void WriteActiveRobot(int activeid, int robotid, int pilotid)

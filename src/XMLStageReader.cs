@@ -103,7 +103,7 @@ public class XMLStageReader
 	{
 		string pathUserDocumentsFolder = Application.persistentDataPath.Substring(0, Application.persistentDataPath.Length-5);
 		pathUserDocumentsFolder = pathUserDocumentsFolder.Substring(0, pathUserDocumentsFolder.LastIndexOf('/'));
-		return pathUserDocumentsFolder + string.Empty;
+		return pathUserDocumentsFolder;
 	}
 	
 	/// <summary>

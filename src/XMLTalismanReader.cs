@@ -59,7 +59,7 @@ public class XMLTalismanReader
 	{
 		string pathUserDocumentsFolder = Application.persistentDataPath.Substring(0, Application.persistentDataPath.Length-5);
 		pathUserDocumentsFolder = pathUserDocumentsFolder.Substring(0, pathUserDocumentsFolder.LastIndexOf('/'));
-		return pathUserDocumentsFolder + string.Empty;
+		return pathUserDocumentsFolder;
 	}
 	
 	public void AddTotalamount(int nTotalamount)
