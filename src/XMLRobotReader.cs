@@ -46,8 +46,8 @@ public class XMLRobotReader
 		if (_nActiveId != nActiveId)
 		{
 			int nCounter = 0;
-			XmlNodeList xmlNode = xml.SelectNodes("//setting/active/robot");
-			foreach(XmlNode node in xmlNode)				
+			XmlNodeList nodelist = xml.SelectNodes("//setting/active/robot");
+			foreach(XmlNode node in nodelist)				
 			{
 				// Slots are zero-based positions in document order; an index past the last node
 				// leaves the fields and the cache key unchanged.
@@ -73,8 +73,8 @@ public class XMLRobotReader
 		if (_nSelectId != nSelectId)
 		{		
 			int nCounter = 0;		
-			XmlNodeList xmlNode = xml.SelectNodes("//setting/select/robot");
-			foreach(XmlNode node in xmlNode)				
+			XmlNodeList nodelist = xml.SelectNodes("//setting/select/robot");
+			foreach(XmlNode node in nodelist)				
 			{
 				if (nCounter++ == nSelectId)
 				{
@@ -125,9 +125,9 @@ public class XMLRobotReader
 	
 	public void WriteActiveRobot(int activeid, int robotid, int pilotid)
 	{
-		XmlNodeList xmlNode = xml.SelectNodes("//setting/active/robot");
+		XmlNodeList nodelist = xml.SelectNodes("//setting/active/robot");
 		int nCounter = 0;
-		foreach(XmlNode node in xmlNode)				
+		foreach(XmlNode node in nodelist)				
 		{
 			if (nCounter++ == activeid)
 			{
@@ -141,9 +141,9 @@ public class XMLRobotReader
 	
 	public void WriteSelectRobot(int selectid, bool unlock)
 	{
-		XmlNodeList xmlNode = xml.SelectNodes("//setting/select/robot");
+		XmlNodeList nodelist = xml.SelectNodes("//setting/select/robot");
 		int nCounter = 0;
-		foreach(XmlNode node in xmlNode)				
+		foreach(XmlNode node in nodelist)				
 		{
 			if (nCounter++ == selectid)
 			{

@@ -41,8 +41,8 @@ public class XMLStageReader
 		if (_nSelectId != nSelectId)
 		{		
 			int nCounter = 0;		
-			XmlNodeList xmlNode = xml.SelectNodes("//selection/stage");
-			foreach(XmlNode node in xmlNode)				
+			XmlNodeList nodelist = xml.SelectNodes("//selection/stage");
+			foreach(XmlNode node in nodelist)				
 			{
 				if (nCounter++ == nSelectId)
 				{
@@ -64,8 +64,8 @@ public class XMLStageReader
 	/// </summary>
 	public bool ReadSelected()
 	{	
-		XmlNodeList xmlNode = xml.SelectNodes("//selection/stage");
-		foreach(XmlNode node in xmlNode)
+		XmlNodeList nodelist = xml.SelectNodes("//selection/stage");
+		foreach(XmlNode node in nodelist)
 			if (bool.Parse(node.Attributes["select"].Value))
 			{
 				_nStageId = int.Parse(node.Attributes["stageid"].Value);
@@ -129,9 +129,9 @@ public class XMLStageReader
 			xml.LoadXml(textAsset.text);
 		}
 		
-		XmlNodeList xmlNode = xml.SelectNodes("//selection/stage");
+		XmlNodeList nodelist = xml.SelectNodes("//selection/stage");
 		int nCounter = 0;
-		foreach(XmlNode node in xmlNode)				
+		foreach(XmlNode node in nodelist)				
 		{
 			// Every attribute of the slot is overwritten, so callers pass the full state, not just
 			// the field that changed.
