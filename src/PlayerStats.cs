@@ -151,9 +151,8 @@ public class PlayerStats : MonoBehaviour
 			// it is destroyed. Timer is then clamped at 5, so it stops growing.
 			if (GameObject.Find("garbagecollector")!=null)
 			{
-			var x = -100;
 			Vector3 collectorpos = GameObject.Find("garbagecollector").transform.position;
-			collectorpos.x=x;
+			collectorpos.x=-100;
 			GameObject.Find("garbagecollector").transform.position=collectorpos;
 			}
 			
@@ -174,29 +173,23 @@ public class PlayerStats : MonoBehaviour
 		
 		// The cut-scene hides the HUD by moving it to y = -100. The original heights are kept in
 		// point01 to point06.
-		var i = -100;
 		Vector3 healthpos01 = HealthBar01.transform.localPosition;
-		healthpos01.y=i;
+		healthpos01.y=-100;
 		HealthBar01.transform.localPosition=healthpos01;
-		var j = -100;
 		Vector3 healthpos02 = HealthBar02.transform.localPosition;
-		healthpos02.y=j;
+		healthpos02.y=-100;
 		HealthBar02.transform.localPosition=healthpos02;
-		var t = -100;
 		Vector3 healthpos03 = HealthBar03.transform.localPosition;
-		healthpos03.y=t;
+		healthpos03.y=-100;
 		HealthBar03.transform.localPosition=healthpos03;
-		var y = -100;
 		Vector3 weaponpos01 = Weapon01.transform.localPosition;
-		weaponpos01.y=y;
+		weaponpos01.y=-100;
 		Weapon01.transform.localPosition=weaponpos01;
-		var z = -100;
 		Vector3 weaponpos02 = Weapon02.transform.localPosition;
-		weaponpos02.y=z;
+		weaponpos02.y=-100;
 		Weapon02.transform.localPosition=weaponpos02;
-		var a = -100;
 		Vector3 weaponpos03 = Weapon03.transform.localPosition;
-		weaponpos03.y=a;
+		weaponpos03.y=-100;
 		Weapon03.transform.localPosition=weaponpos03;
 		
 		transdoorscript.OpenDoor();
@@ -227,29 +220,23 @@ public class PlayerStats : MonoBehaviour
 		hero.SetActive(false);
 		girl.SetActive(false);
 		
-		var i = point01;
 		Vector3 healthpos01 = HealthBar01.transform.localPosition;
-		healthpos01.y=i;
+		healthpos01.y=point01;
 		HealthBar01.transform.localPosition=healthpos01;
-		var j = point02;
 		Vector3 healthpos02 = HealthBar02.transform.localPosition;
-		healthpos02.y=j;
+		healthpos02.y=point02;
 		HealthBar02.transform.localPosition=healthpos02;
-		var t = point03;
 		Vector3 healthpos03 = HealthBar03.transform.localPosition;
-		healthpos03.y=t;
+		healthpos03.y=point03;
 		HealthBar03.transform.localPosition=healthpos03;
-		var y = point04;
 		Vector3 weaponpos01 = Weapon01.transform.localPosition;
-		weaponpos01.y=y;
+		weaponpos01.y=point04;
 		Weapon01.transform.localPosition=weaponpos01;
-		var z = point05;
 		Vector3 weaponpos02 = Weapon02.transform.localPosition;
-		weaponpos02.y=z;
+		weaponpos02.y=point05;
 		Weapon02.transform.localPosition=weaponpos02;
-		var a = point06;
 		Vector3 weaponpos03 = Weapon03.transform.localPosition;
-		weaponpos03.y=a;
+		weaponpos03.y=point06;
 		Weapon03.transform.localPosition=weaponpos03;
 		
 		totalmoney.guiText.enabled=true;
@@ -356,37 +343,30 @@ public class PlayerStats : MonoBehaviour
 				hero.SetActive(true);
 				girl.SetActive(true);
 				
-				var i = -100;
 				Vector3 healthpos01 = HealthBar01.transform.localPosition;
-				healthpos01.y=i;
+				healthpos01.y=-100;
 				HealthBar01.transform.localPosition=healthpos01;
-				var j = -100;
 				Vector3 healthpos02 = HealthBar02.transform.localPosition;
-				healthpos02.y=j;
+				healthpos02.y=-100;
 				HealthBar02.transform.localPosition=healthpos02;
-				var t = -100;
 				Vector3 healthpos03 = HealthBar03.transform.localPosition;
-				healthpos03.y=t;
+				healthpos03.y=-100;
 				HealthBar03.transform.localPosition=healthpos03;
-				var y = -100;
 				Vector3 weaponpos01 = Weapon01.transform.localPosition;
-				weaponpos01.y=y;
+				weaponpos01.y=-100;
 				Weapon01.transform.localPosition=weaponpos01;
-				var z = -100;
 				Vector3 weaponpos02 = Weapon02.transform.localPosition;
-				weaponpos02.y=z;
+				weaponpos02.y=-100;
 				Weapon02.transform.localPosition=weaponpos02;
-				var a = -100;
 				Vector3 weaponpos03 = Weapon03.transform.localPosition;
-				weaponpos03.y=a;
+				weaponpos03.y=-100;
 				Weapon03.transform.localPosition=weaponpos03;
 				
 				totalmoney.guiText.enabled=false;
 				stagelevel.guiText.enabled=false;
 				goldicon.SetActive(false);
-				var k = -100;
 				Vector3 warningpos = GameObject.Find("healthwarning").transform.localPosition;
-				warningpos.y=k;
+				warningpos.y=-100;
 				GameObject.Find("healthwarning").transform.localPosition=warningpos;
 				// The collider is turned off so no more hits register during the victory scene.
 				GameObject.Find("BulletMiss").collider.enabled = false;
