@@ -52,9 +52,7 @@ public class MapInfoButton : MonoBehaviour
 		// Touch Screen // 
 		
 		// Mobile Control //
-		bool go = true;
-		
-		if (guiTexture.enabled == go)
+		if (guiTexture.enabled == true)
         {
           int i = 0;
    

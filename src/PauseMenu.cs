@@ -49,10 +49,9 @@ public class PauseMenu : MonoBehaviour
 
     public virtual void Update()
     {
-        bool isActive = true;
         // Every touch that begins on the button starts its own coroutine, so two fingers run the
         // sequence twice.
-        if (guiTexture.enabled == isActive && Input.touchCount > 0)
+        if (guiTexture.enabled == true && Input.touchCount > 0)
         {
             for (int touchIndex = 0; touchIndex < Input.touchCount; touchIndex++)
             {

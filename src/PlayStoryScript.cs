@@ -65,13 +65,11 @@ public class PlayStoryScript : MonoBehaviour {
 	
     public virtual void Update () {
 		
-		bool b = true;
-		
 		// allowmovement becomes true when the popup opens, so this copy stops further taps from
 		// reopening it.
 		lockmovement = dragstuff.allowmovement;
 		
-		if(guiTexture.enabled == b && Input.touchCount > 0)
+		if(guiTexture.enabled == true && Input.touchCount > 0)
 		{
 			for (var i=0; i<Input.touchCount; i++)
 			{
@@ -91,10 +89,8 @@ public class PlayStoryScript : MonoBehaviour {
 	
     public virtual IEnumerator TransitionScene()
 	{		
-		bool b = true;
-		
 		if (@lock)	yield break;
-		if (lockmovement == b)	yield break;
+		if (lockmovement == true)	yield break;
 		
 		gameObject.guiTexture.texture = stagelockbutton[1];
 		
@@ -106,8 +102,6 @@ public class PlayStoryScript : MonoBehaviour {
 	
     public virtual IEnumerator GoNextStage()
 	{		
-		bool b = true;
-		
 		if (@lock)	yield break;
 		
 		// Set before loading so the story scene knows which page to continue to.
@@ -127,7 +121,7 @@ public class PlayStoryScript : MonoBehaviour {
 			// otherwise the key menu replaces the popup. Any other bossID does nothing.
 			if(bossID == 1)
 			{
-				if(storedata.lockboss[0] == b)
+				if(storedata.lockboss[0] == true)
 				{
 					// MainSong is destroyed before a boss stage loads.
 					GameObject.Destroy(GameObject.Find("MainSong"));
@@ -141,7 +135,7 @@ public class PlayStoryScript : MonoBehaviour {
 			}
 			else if(bossID == 2)
 			{
-				if(storedata.lockboss[1] == b)
+				if(storedata.lockboss[1] == true)
 				{
 					GameObject.Destroy(GameObject.Find("MainSong"));
 					Application.LoadLevel("ExpPage12");
@@ -154,7 +148,7 @@ public class PlayStoryScript : MonoBehaviour {
 			}
 			else if(bossID == 3)
 			{
-				if(storedata.lockboss[2] == b)
+				if(storedata.lockboss[2] == true)
 				{
 					GameObject.Destroy(GameObject.Find("MainSong"));
 					Application.LoadLevel("ExpPage13");
@@ -167,7 +161,7 @@ public class PlayStoryScript : MonoBehaviour {
 			}
 			else if(bossID == 4)
 			{
-				if(storedata.lockboss[3] == b)
+				if(storedata.lockboss[3] == true)
 				{
 					GameObject.Destroy(GameObject.Find("MainSong"));
 					Application.LoadLevel("ExpPage14");

@@ -17,8 +17,7 @@ public class StageSelectScript : MonoBehaviour
 
     public virtual void Update()
     {
-        bool isActive = true;
-        if (guiTexture.enabled == isActive && Input.touchCount > 0)
+        if (guiTexture.enabled == true && Input.touchCount > 0)
         {
             for (int touchIndex = 0; touchIndex < Input.touchCount; touchIndex++)
             {
