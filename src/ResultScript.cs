@@ -19,11 +19,11 @@ public class ResultScript : MonoBehaviour {
     public virtual void Update () {
 
 		if(PointScript.GetPoints() >= limit01)
-			((GameObject)GameObject.Find("Crystaltest02")).guiTexture.enabled = true;
+			GameObject.Find("Crystaltest02").guiTexture.enabled = true;
 		if(PointScript.GetPoints() >= limit02)
-			((GameObject)GameObject.Find("Crystaltest03")).guiTexture.enabled = true;
+			GameObject.Find("Crystaltest03").guiTexture.enabled = true;
 		if(PointScript.GetPoints() >= limit03)
-			((GameObject)GameObject.Find("Crystaltest04")).guiTexture.enabled = true;		
+			GameObject.Find("Crystaltest04").guiTexture.enabled = true;		
 		
 	}
 	
