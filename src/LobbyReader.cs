@@ -42,11 +42,9 @@ public class LobbyReader : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-        bool kup = true;
-
         // Only money is re-read every frame, so balances changed elsewhere at runtime show up for
         // money alone; the other totals keep their Start values.
-        if(KeepUpdating==kup)
+        if(KeepUpdating==true)
         {
             mreader.ReadMoney();
             mbalance = mreader.ReadTotalamount();

@@ -65,9 +65,7 @@ public class LuckyStoreButton : MonoBehaviour
 	public virtual void  Update (){
 		
 		// Touch Screen //
-		bool go = true;
-		
-		if (guiTexture.enabled == go)
+		if (guiTexture.enabled == true)
         {
           int i = 0;
    
