@@ -63,7 +63,6 @@ public class FacebookScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator TransitionScene()
 	{
-		bool localacquired = true;
 		// This is set before the first yield, so a touch and a mouse press in the same frame can't
 		// both start a transition.
 		LockButton = true;
@@ -93,7 +92,7 @@ public class FacebookScript : MonoBehaviour
 				Debug.Log("Give gold for a Facebook like");
 			}
 			
-			else if (storedata.FaceBookDone == localacquired) Debug.Log("You already rewarded Facebook");
+			else if (storedata.FaceBookDone == true) Debug.Log("You already rewarded Facebook");
 			
 			LockButton = false;
 			yield break;
@@ -118,7 +117,7 @@ public class FacebookScript : MonoBehaviour
 				Debug.Log("Give gold for a Weibo like");
 			}
 			
-			else if (storedata.WeiboDone == localacquired) Debug.Log("You already rewarded Weibo");
+			else if (storedata.WeiboDone == true) Debug.Log("You already rewarded Weibo");
 			
 			LockButton = false;
 			yield break;
@@ -139,7 +138,7 @@ public class FacebookScript : MonoBehaviour
 				Debug.Log("Give gold for a Weibo like");
 			}
 			
-			else if (storedata.WBConnectDone == localacquired) Debug.Log("You already rewarded WeiboConnect");
+			else if (storedata.WBConnectDone == true) Debug.Log("You already rewarded WeiboConnect");
 			
 			yield return new WaitForSeconds(1);
 			Application.LoadLevel("UniWeiboDemo");
@@ -174,7 +173,7 @@ public class FacebookScript : MonoBehaviour
 				Debug.Log("Give gold for a Weibo like");
 			}
 			
-			else if (storedata.RateUsGooglePlayDone == localacquired) Debug.Log("You already Rate us GooglePlay");
+			else if (storedata.RateUsGooglePlayDone == true) Debug.Log("You already Rate us GooglePlay");
 			
 			LockButton = false;
 			yield break;
