@@ -33,10 +33,9 @@ public class UpgradeTalisman : UnityEngine.MonoBehaviour
 	
 	public void Update()
 	{
-		bool c;
 		// Unlike the power button, both touch handling and the cap refresh happen only while the
 		// GUITexture is enabled. This means talismanmax goes stale while the button is hidden.
-		if (((UnityEngine.Behaviour)GetComponent("GUITexture")).enabled == (((c = ((bool)true)))))
+		if (((UnityEngine.Behaviour)GetComponent("GUITexture")).enabled == true)
 		{
 			if (0 < UnityEngine.Input.touchCount){
 				for (int i=0;i < UnityEngine.Input.touchCount; i++){
