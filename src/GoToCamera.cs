@@ -85,7 +85,7 @@ public class GoToCamera : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		base.animation.Play("idle");
-		yield return (object)new WaitForSeconds((float)StartDelay);
+		yield return new WaitForSeconds(StartDelay);
 		base.animation.Play("point01");
 	}
 
@@ -138,7 +138,7 @@ public class GoToCamera : MonoBehaviour
 		{
 			// This one-second pause comes before the FinishCycle check, so a stopcamera call
 			// during the pause still cancels the stage.
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			// While stopcamera holds FinishCycle true for its five seconds, any stage reaching
 			// this check ends here without saving gold or moving.
 			if (FinishCycle)
@@ -162,12 +162,12 @@ public class GoToCamera : MonoBehaviour
 			base.animation.Play("point02");
 			// The wait uses the clip's own length, so changing a clip in the Animation component
 			// changes how long the buttons stay locked.
-			yield return (object)new WaitForSeconds(base.animation["point02"].length);
+			yield return new WaitForSeconds(base.animation["point02"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint02)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -181,12 +181,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point03");
-			yield return (object)new WaitForSeconds(base.animation["point03"].length);
+			yield return new WaitForSeconds(base.animation["point03"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint03)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -200,12 +200,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point04");
-			yield return (object)new WaitForSeconds(base.animation["point04"].length);
+			yield return new WaitForSeconds(base.animation["point04"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint04)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -219,12 +219,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point05");
-			yield return (object)new WaitForSeconds(base.animation["point05"].length);
+			yield return new WaitForSeconds(base.animation["point05"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint05)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -238,12 +238,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point06");
-			yield return (object)new WaitForSeconds(base.animation["point06"].length);
+			yield return new WaitForSeconds(base.animation["point06"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint06)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -257,12 +257,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point07");
-			yield return (object)new WaitForSeconds(base.animation["point07"].length);
+			yield return new WaitForSeconds(base.animation["point07"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint07)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -276,12 +276,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point08");
-			yield return (object)new WaitForSeconds(base.animation["point08"].length);
+			yield return new WaitForSeconds(base.animation["point08"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint08)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -295,12 +295,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point09");
-			yield return (object)new WaitForSeconds(base.animation["point09"].length);
+			yield return new WaitForSeconds(base.animation["point09"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint09)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -314,12 +314,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point10");
-			yield return (object)new WaitForSeconds(base.animation["point10"].length);
+			yield return new WaitForSeconds(base.animation["point10"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint10)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -333,12 +333,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point11");
-			yield return (object)new WaitForSeconds(base.animation["point11"].length);
+			yield return new WaitForSeconds(base.animation["point11"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint11)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -352,12 +352,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point12");
-			yield return (object)new WaitForSeconds(base.animation["point12"].length);
+			yield return new WaitForSeconds(base.animation["point12"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint12)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -371,12 +371,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point13");
-			yield return (object)new WaitForSeconds(base.animation["point13"].length);
+			yield return new WaitForSeconds(base.animation["point13"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint13)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -390,12 +390,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point14");
-			yield return (object)new WaitForSeconds(base.animation["point14"].length);
+			yield return new WaitForSeconds(base.animation["point14"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint14)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -409,12 +409,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point15");
-			yield return (object)new WaitForSeconds(base.animation["point15"].length);
+			yield return new WaitForSeconds(base.animation["point15"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint15)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -428,12 +428,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point16");
-			yield return (object)new WaitForSeconds(base.animation["point16"].length);
+			yield return new WaitForSeconds(base.animation["point16"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint16)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -447,12 +447,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point17");
-			yield return (object)new WaitForSeconds(base.animation["point17"].length);
+			yield return new WaitForSeconds(base.animation["point17"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint17)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -466,12 +466,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point18");
-			yield return (object)new WaitForSeconds(base.animation["point18"].length);
+			yield return new WaitForSeconds(base.animation["point18"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint18)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -485,12 +485,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point19");
-			yield return (object)new WaitForSeconds(base.animation["point19"].length);
+			yield return new WaitForSeconds(base.animation["point19"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint19)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -504,12 +504,12 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point20");
-			yield return (object)new WaitForSeconds(base.animation["point20"].length);
+			yield return new WaitForSeconds(base.animation["point20"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint20)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -523,14 +523,14 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point21");
-			yield return (object)new WaitForSeconds(base.animation["point21"].length);
+			yield return new WaitForSeconds(base.animation["point21"].length);
 			EnableButton();
 		}
 		// BackToStart sends the camera to the first waypoint clip. It follows the same pause, save
 		// and lock sequence as the other stages.
 		if (ZombieSpawned == BackToStart)
 		{
-			yield return (object)new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			if (FinishCycle)
 			{
 				yield break;
@@ -544,7 +544,7 @@ public class GoToCamera : MonoBehaviour
 			}
 			DisableButton();
 			base.animation.Play("point01");
-			yield return (object)new WaitForSeconds(base.animation["point01"].length);
+			yield return new WaitForSeconds(base.animation["point01"].length);
 			EnableButton();
 		}
 	}
@@ -567,7 +567,7 @@ public class GoToCamera : MonoBehaviour
 			// GameObject.Find returns only an active object with this exact name. If none exists,
 			// Destroy receives null.
 			UnityEngine.Object.Destroy(GameObject.Find("SpawnPoint22(Clone)"));
-			yield return (object)new WaitForSeconds((float)5);
+			yield return new WaitForSeconds(5);
 			FinishCycle = false;
 			// The spawn point is created again only after FinishCycle is cleared, so spawns
 			// counted from here can trigger stage moves.
