@@ -84,9 +84,9 @@ public class GoToCamera : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		base.animation.Play("idle");
+		animation.Play("idle");
 		yield return new WaitForSeconds(StartDelay);
-		base.animation.Play("point01");
+		animation.Play("point01");
 	}
 
 	public virtual void AddZombiePoint()
@@ -159,10 +159,10 @@ public class GoToCamera : MonoBehaviour
 			// The power buttons are locked only for the length of the clip and unlocked again when
 			// it ends.
 			DisableButton();
-			base.animation.Play("point02");
+			animation.Play("point02");
 			// The wait uses the clip's own length, so changing a clip in the Animation component
 			// changes how long the buttons stay locked.
-			yield return new WaitForSeconds(base.animation["point02"].length);
+			yield return new WaitForSeconds(animation["point02"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint02)
@@ -180,8 +180,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point03");
-			yield return new WaitForSeconds(base.animation["point03"].length);
+			animation.Play("point03");
+			yield return new WaitForSeconds(animation["point03"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint03)
@@ -199,8 +199,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point04");
-			yield return new WaitForSeconds(base.animation["point04"].length);
+			animation.Play("point04");
+			yield return new WaitForSeconds(animation["point04"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint04)
@@ -218,8 +218,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point05");
-			yield return new WaitForSeconds(base.animation["point05"].length);
+			animation.Play("point05");
+			yield return new WaitForSeconds(animation["point05"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint05)
@@ -237,8 +237,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point06");
-			yield return new WaitForSeconds(base.animation["point06"].length);
+			animation.Play("point06");
+			yield return new WaitForSeconds(animation["point06"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint06)
@@ -256,8 +256,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point07");
-			yield return new WaitForSeconds(base.animation["point07"].length);
+			animation.Play("point07");
+			yield return new WaitForSeconds(animation["point07"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint07)
@@ -275,8 +275,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point08");
-			yield return new WaitForSeconds(base.animation["point08"].length);
+			animation.Play("point08");
+			yield return new WaitForSeconds(animation["point08"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint08)
@@ -294,8 +294,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point09");
-			yield return new WaitForSeconds(base.animation["point09"].length);
+			animation.Play("point09");
+			yield return new WaitForSeconds(animation["point09"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint09)
@@ -313,8 +313,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point10");
-			yield return new WaitForSeconds(base.animation["point10"].length);
+			animation.Play("point10");
+			yield return new WaitForSeconds(animation["point10"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint10)
@@ -332,8 +332,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point11");
-			yield return new WaitForSeconds(base.animation["point11"].length);
+			animation.Play("point11");
+			yield return new WaitForSeconds(animation["point11"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint11)
@@ -351,8 +351,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point12");
-			yield return new WaitForSeconds(base.animation["point12"].length);
+			animation.Play("point12");
+			yield return new WaitForSeconds(animation["point12"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint12)
@@ -370,8 +370,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point13");
-			yield return new WaitForSeconds(base.animation["point13"].length);
+			animation.Play("point13");
+			yield return new WaitForSeconds(animation["point13"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint13)
@@ -389,8 +389,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point14");
-			yield return new WaitForSeconds(base.animation["point14"].length);
+			animation.Play("point14");
+			yield return new WaitForSeconds(animation["point14"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint14)
@@ -408,8 +408,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point15");
-			yield return new WaitForSeconds(base.animation["point15"].length);
+			animation.Play("point15");
+			yield return new WaitForSeconds(animation["point15"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint15)
@@ -427,8 +427,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point16");
-			yield return new WaitForSeconds(base.animation["point16"].length);
+			animation.Play("point16");
+			yield return new WaitForSeconds(animation["point16"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint16)
@@ -446,8 +446,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point17");
-			yield return new WaitForSeconds(base.animation["point17"].length);
+			animation.Play("point17");
+			yield return new WaitForSeconds(animation["point17"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint17)
@@ -465,8 +465,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point18");
-			yield return new WaitForSeconds(base.animation["point18"].length);
+			animation.Play("point18");
+			yield return new WaitForSeconds(animation["point18"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint18)
@@ -484,8 +484,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point19");
-			yield return new WaitForSeconds(base.animation["point19"].length);
+			animation.Play("point19");
+			yield return new WaitForSeconds(animation["point19"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint19)
@@ -503,8 +503,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point20");
-			yield return new WaitForSeconds(base.animation["point20"].length);
+			animation.Play("point20");
+			yield return new WaitForSeconds(animation["point20"].length);
 			EnableButton();
 		}
 		if (ZombieSpawned == LimitPoint20)
@@ -522,8 +522,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point21");
-			yield return new WaitForSeconds(base.animation["point21"].length);
+			animation.Play("point21");
+			yield return new WaitForSeconds(animation["point21"].length);
 			EnableButton();
 		}
 		// BackToStart sends the camera to the first waypoint clip. It follows the same pause, save
@@ -543,8 +543,8 @@ public class GoToCamera : MonoBehaviour
 				yield break;
 			}
 			DisableButton();
-			base.animation.Play("point01");
-			yield return new WaitForSeconds(base.animation["point01"].length);
+			animation.Play("point01");
+			yield return new WaitForSeconds(animation["point01"].length);
 			EnableButton();
 		}
 	}
@@ -560,7 +560,7 @@ public class GoToCamera : MonoBehaviour
 			// The counter is reset before FinishCycle is raised. Coroutines still in their
 			// one-second pause then compare their limits against the new count.
 			ZombieSpawned = 0;
-			base.animation.CrossFade("point01");
+			animation.CrossFade("point01");
 			// Stage moves are blocked for the five seconds below so the cross-fade back to point01
 			// is not interrupted.
 			FinishCycle = true;
