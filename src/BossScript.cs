@@ -204,7 +204,7 @@ public class BossScript : MonoBehaviour
 		}
 		ObjectTarget.SetActive(true);
 		ObjectTarget.animation.Play("spawn");
-		AudioSource.PlayClipAtPoint(bossspawn, base.transform.position);
+		AudioSource.PlayClipAtPoint(bossspawn, transform.position);
 		SuperDetection.collider.enabled = false;
 		BossShield.SetActive(true);
 		BossmissSet.collider.enabled = true;
@@ -229,7 +229,7 @@ public class BossScript : MonoBehaviour
 		SuperDetection.collider.enabled = false;
 		BossShield.SetActive(true);
 		yield return new WaitForSeconds(0.25f);
-		AudioSource.PlayClipAtPoint(bossshield, base.transform.position);
+		AudioSource.PlayClipAtPoint(bossshield, transform.position);
 		ObjectTarget.animation.Play(BossPrepare);
 		yield return new WaitForSeconds(ObjectTarget.animation[BossPrepare].length);
 		ObjectTarget.animation.CrossFadeQueued(BossIdle);
@@ -250,7 +250,7 @@ public class BossScript : MonoBehaviour
 			shootbox2.animation.Play("projectile");
 		}
 		UnityEngine.Debug.Log("phase01 going to end");
-		AudioSource.PlayClipAtPoint(bossshoot, base.transform.position);
+		AudioSource.PlayClipAtPoint(bossshoot, transform.position);
 		yield return new WaitForSeconds(0.25f);
 		SuperDetection.collider.enabled = true;
 		BossShield.SetActive(false);
@@ -271,7 +271,7 @@ public class BossScript : MonoBehaviour
 		SuperDetection.collider.enabled = false;
 		BossShield.SetActive(true);
 		yield return new WaitForSeconds(0.25f);
-		AudioSource.PlayClipAtPoint(bossshield, base.transform.position);
+		AudioSource.PlayClipAtPoint(bossshield, transform.position);
 		ObjectTarget.animation.Play(BossPrepare);
 		yield return new WaitForSeconds(ObjectTarget.animation[BossPrepare].length);
 		ObjectTarget.animation.CrossFadeQueued(BossIdle);
@@ -290,7 +290,7 @@ public class BossScript : MonoBehaviour
 			shootbox2.animation.Play("projectile");
 		}
 		UnityEngine.Debug.Log("phase02 going to end");
-		AudioSource.PlayClipAtPoint(bossshoot, base.transform.position);
+		AudioSource.PlayClipAtPoint(bossshoot, transform.position);
 		yield return new WaitForSeconds(0.25f);
 		SuperDetection.collider.enabled = true;
 		BossShield.SetActive(false);
@@ -309,7 +309,7 @@ public class BossScript : MonoBehaviour
 		SuperDetection.collider.enabled = false;
 		BossShield.SetActive(true);
 		yield return new WaitForSeconds(0.25f);
-		AudioSource.PlayClipAtPoint(bossshield, base.transform.position);
+		AudioSource.PlayClipAtPoint(bossshield, transform.position);
 		ObjectTarget.animation.Play(BossPrepare);
 		yield return new WaitForSeconds(ObjectTarget.animation[BossPrepare].length);
 		ObjectTarget.animation.CrossFadeQueued(BossIdle);
@@ -328,7 +328,7 @@ public class BossScript : MonoBehaviour
 			shootbox2.animation.Play("projectile");
 		}
 		UnityEngine.Debug.Log("phase03 going to end");
-		AudioSource.PlayClipAtPoint(bossshoot, base.transform.position);
+		AudioSource.PlayClipAtPoint(bossshoot, transform.position);
 		yield return new WaitForSeconds(0.25f);
 		SuperDetection.collider.enabled = true;
 		BossShield.SetActive(false);
@@ -353,7 +353,7 @@ public class BossScript : MonoBehaviour
 			SuperDetection.collider.enabled = false;
 			BossShield.SetActive(true);
 			yield return new WaitForSeconds(0.25f);
-			AudioSource.PlayClipAtPoint(bossshield, base.transform.position);
+			AudioSource.PlayClipAtPoint(bossshield, transform.position);
 			if (AttackSummon)
 			{
 				ObjectTarget.animation.Play(BossSummon);
@@ -396,7 +396,7 @@ public class BossScript : MonoBehaviour
 					// clip, damage comes after 1.5 s, while the clip keeps playing.
 					yield return new WaitForSeconds(ObjectTarget.animation[BossMelee].length * ClawEffectDelay);
 					ObjectTarget.animation.CrossFadeQueued(BossIdle);
-					AudioSource.PlayClipAtPoint(camerahit, base.transform.position);
+					AudioSource.PlayClipAtPoint(camerahit, transform.position);
 					UnityEngine.GameObject.Find("CameraHitEffects").animation.Play("Boom");
 					UnityEngine.GameObject.Find("shaker").animation.CrossFadeQueued("shake");
 					healthstats = (UnityEngine.GameObject.Find("Health").GetComponent("HealthStats") as HealthStats);
@@ -439,7 +439,7 @@ public class BossScript : MonoBehaviour
 			SuperDetection.collider.enabled = false;
 			BossShield.SetActive(true);
 			yield return new WaitForSeconds(0.25f);
-			AudioSource.PlayClipAtPoint(bossshield, base.transform.position);
+			AudioSource.PlayClipAtPoint(bossshield, transform.position);
 			if (AttackSummon)
 			{
 				ObjectTarget.animation.Play(BossSummon);
@@ -473,7 +473,7 @@ public class BossScript : MonoBehaviour
 					ObjectTarget.animation.Play(BossMelee);
 					yield return new WaitForSeconds(ObjectTarget.animation[BossMelee].length * ClawEffectDelay);
 					ObjectTarget.animation.CrossFadeQueued(BossIdle);
-					AudioSource.PlayClipAtPoint(camerahit, base.transform.position);
+					AudioSource.PlayClipAtPoint(camerahit, transform.position);
 					UnityEngine.GameObject.Find("CameraHitEffects").animation.Play("Boom");
 					UnityEngine.GameObject.Find("shaker").animation.CrossFadeQueued("shake");
 					healthstats = (UnityEngine.GameObject.Find("Health").GetComponent("HealthStats") as HealthStats);
@@ -516,7 +516,7 @@ public class BossScript : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		UnityEngine.Debug.Log("I am SUPER boss!");
 		ObjectTarget.animation.Play("finalAttack");
-		AudioSource.PlayClipAtPoint(bosscurseaudio, base.transform.position);
+		AudioSource.PlayClipAtPoint(bosscurseaudio, transform.position);
 		ingamechat = (UnityEngine.GameObject.Find("GameChatEnd").GetComponent("InGameChat") as InGameChat);
 		ingamechat.pagename = "PlayPageEnding01";
 		storedata = (UnityEngine.GameObject.Find("xmlstorage").GetComponent("StoreData") as StoreData);
