@@ -140,8 +140,8 @@ public class ACam : MonoBehaviour
                         TouchDestroy = zombieprefab[j].GetComponent("touchdestroy") as touchdestroy;
                         // This changes the prefabs themselves, so HP and attack grow 10% at every
                         // point and truncate; an HP of 9 stays 9 because 9.9 rounds down.
-                        TouchDestroy.AlienHP = (int)((float)TouchDestroy.AlienHP * 1.1f);
-                        TouchDestroy.AlienAttackValue = (int)((float)TouchDestroy.AlienAttackValue * 1.1f);
+                        TouchDestroy.AlienHP = (int)(TouchDestroy.AlienHP * 1.1f);
+                        TouchDestroy.AlienAttackValue = (int)(TouchDestroy.AlienAttackValue * 1.1f);
                     }    
                     animation.Play(Point[i]); //play an animation "Horizontal movement" (all animation is completed place)
                     yield return new WaitForSeconds(animation[Point[i]].length); //wait to animation is complete: "Horizontal movement"
