@@ -27,9 +27,8 @@ public class BossTimeUp : MonoBehaviour
             t -= Time.deltaTime;
             // At 45 seconds left the x scale is 0.5; after the loop it can go slightly negative on
             // the last frame.
-            float _y = (t/90);
             Vector3 _scale = transform.localScale;
-            _scale.x = _y;
+            _scale.x = t/90;
             transform.localScale = _scale;
             yield return null;
         }
