@@ -10,11 +10,11 @@ public class FindCameraScript : MonoBehaviour
 	{
 			// Waits a quarter second before looking up the camera by exact name.
 			yield return new WaitForSeconds(0.25f);
-			Transform power01 = GameObject.Find("Main Camera").transform;
-			power01.parent = transform;
+			Transform mainCamera = GameObject.Find("Main Camera").transform;
+			mainCamera.parent = transform;
 			yield return new WaitForSeconds(0.25f);
 		// Sets world position and rotation, not values relative to the new parent.
-		power01.transform.position = new Vector3(0,0,0);
-		power01.transform.rotation = Quaternion.Euler(new Vector3(0f,0f,0f));
+		mainCamera.transform.position = new Vector3(0,0,0);
+		mainCamera.transform.rotation = Quaternion.Euler(new Vector3(0f,0f,0f));
 	}
 }
