@@ -41,12 +41,12 @@ public class WeaponButtonScript : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator Start()
     {
-        Fadetexture = (object) glowslot04.GetComponent("fadetexture") as fadetexture;
-        Fadetexture2 = (object) glowMoney.GetComponent("fadetexture") as fadetexture;
+        Fadetexture = glowslot04.GetComponent("fadetexture") as fadetexture;
+        Fadetexture2 = glowMoney.GetComponent("fadetexture") as fadetexture;
         // Reads the balance after a two-second wait, so a "Total Money" object with a
         // TotalMoneyScript must exist by then.
         yield return new UnityEngine.WaitForSeconds(2);
-        var TotalBalance = ((object) UnityEngine.GameObject.Find("Total Money").GetComponent("TotalMoneyScript") as TotalMoneyScript).balance;
+        var TotalBalance = (UnityEngine.GameObject.Find("Total Money").GetComponent("TotalMoneyScript") as TotalMoneyScript).balance;
     }
 
     public virtual void Update()
@@ -54,12 +54,12 @@ public class WeaponButtonScript : UnityEngine.MonoBehaviour
         var t = true;
         // Touches count only while this GUITexture is enabled, and only if the touch begins inside
         // its screen rect.
-        if (((UnityEngine.Behaviour) guiTexture).enabled == t && UnityEngine.Input.touchCount > 0)
+        if (guiTexture.enabled == t && UnityEngine.Input.touchCount > 0)
             {
                 for (var touchIndex = 0; touchIndex < UnityEngine.Input.touchCount; touchIndex++)
                 {
                     var i = UnityEngine.Input.GetTouch(touchIndex);
-                    if (i.phase == UnityEngine.TouchPhase.Began && ((UnityEngine.GUIElement) guiTexture).HitTest((UnityEngine.Vector3) i.position))
+                    if (i.phase == UnityEngine.TouchPhase.Began && guiTexture.HitTest(i.position))
                     if (!buttonlock)
                     StartCoroutine(TransitionScene());
                 }
@@ -131,13 +131,13 @@ public class WeaponButtonScript : UnityEngine.MonoBehaviour
         // Consumables return here and leave the popup open. Only purchased items close it below.
         if (consumableitem)
         {
-            robotselectscript = (object) UnityEngine.GameObject.Find("ControlSelection").GetComponent("RobotSelectScript") as RobotSelectScript;
+            robotselectscript = UnityEngine.GameObject.Find("ControlSelection").GetComponent("RobotSelectScript") as RobotSelectScript;
             robotselectscript.UnlockConsumableItem(weaponunlockID - 1);
             UnityEngine.Debug.Log("weaponbuttonscript bug2");
             yield break;
         }
 
-        robotselectscript = (object) UnityEngine.GameObject.Find("ControlSelection").GetComponent("RobotSelectScript") as RobotSelectScript;
+        robotselectscript = UnityEngine.GameObject.Find("ControlSelection").GetComponent("RobotSelectScript") as RobotSelectScript;
         robotselectscript.UnlockPurchaseItem(weaponunlockID - 1);
         popupmenu.SetActive(false);
         UnityEngine.Debug.Log("weaponbuttonscript bug3");
