@@ -51,15 +51,14 @@ public class WeaponButtonScript : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var t = true;
         // Touches count only while this GUITexture is enabled, and only if the touch begins inside
         // its screen rect.
-        if (guiTexture.enabled == t && UnityEngine.Input.touchCount > 0)
+        if (guiTexture.enabled == true && UnityEngine.Input.touchCount > 0)
             {
                 for (var touchIndex = 0; touchIndex < UnityEngine.Input.touchCount; touchIndex++)
                 {
-                    var i = UnityEngine.Input.GetTouch(touchIndex);
-                    if (i.phase == UnityEngine.TouchPhase.Began && guiTexture.HitTest(i.position))
+                    var touch = UnityEngine.Input.GetTouch(touchIndex);
+                    if (touch.phase == UnityEngine.TouchPhase.Began && guiTexture.HitTest(touch.position))
                     if (!buttonlock)
                     StartCoroutine(TransitionScene());
                 }
