@@ -23,9 +23,8 @@ public class EquipButton : MonoBehaviour
 	
 	void Update()
 	{
-		bool texturechanged = true;
 		// Touches count only while this button's texture is shown.
-		if ( guiTexture.enabled == texturechanged && Input.touchCount > 0 )
+		if ( guiTexture.enabled == true && Input.touchCount > 0 )
 		{
 			for ( int i = 0; i < Input.touchCount; i++ )
 			{

@@ -17,10 +17,8 @@ public class EquipButton2 : MonoBehaviour
 	/// </summary>
 	void Update()
 	{ 
-		bool temp = true;
-		
 		// Nothing is touched while this object's own texture is enabled.
-		if ( guiTexture.enabled == false && buttonequip == temp )
+		if ( guiTexture.enabled == false && buttonequip == true )
 		{
 			if ( button01 ) 
 			{

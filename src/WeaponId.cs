@@ -36,12 +36,10 @@ public class WeaponId : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		bool test = true;
-
 		robotselectscript = GameObject.Find ("ControlSelection").GetComponent<RobotSelectScript>();
 		
 		// Update only ever clears weaponlock, so once unlocked the weapon stays unlocked here.
-		if(robotselectscript.robotSelect[(weaponID-1)].unlock == test)
+		if(robotselectscript.robotSelect[(weaponID-1)].unlock == true)
 		{
 			weaponlock = false;
 		}

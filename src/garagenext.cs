@@ -16,8 +16,7 @@ public class garagenext : UnityEngine.MonoBehaviour
 	
 	public void Update()
 	{
-		bool c;
-		if (((UnityEngine.Behaviour)GetComponent("GUITexture")).enabled == (((c = ((bool)true)))) && 0 < UnityEngine.Input.touchCount){
+		if (((UnityEngine.Behaviour)GetComponent("GUITexture")).enabled == true && 0 < UnityEngine.Input.touchCount){
 				for (int i=0;i < UnityEngine.Input.touchCount; i++){
 				UnityEngine.Touch t = UnityEngine.Input.GetTouch(i);
 				if ((t.phase == UnityEngine.TouchPhase.Began && guiTexture.HitTest(t.position)))
