@@ -36,9 +36,7 @@ public class RobotSelectScript : MonoBehaviour
         moneyScript = (TotalMoneyScript)GameObject.Find("Total Money").GetComponent(typeof(TotalMoneyScript));
         reader = new XMLRobotReader();	// create new XMLRobotReader Object
 
-        int zero = 0;
-
-        reader.ReadActive(zero);
+        reader.ReadActive(0);
 
         // Saved robot ids start at 1 while robotSelect starts at 0, so id 3 reads robotSelect[2];
         // an id of 0 or above robotSelect.Length throws here.
@@ -79,8 +77,6 @@ public class RobotSelectScript : MonoBehaviour
         // After the third ReadActive, ReadRobotId still returns slot 2's robot, so only that robot
         // is flagged selected here; slots 0 and 1 are flagged only in robotActive.
         robotSelect[reader.ReadRobotId() - 1].selected = true;
-
-        zero = 0;
 
         // read price and unlock state of every selectable robot
         for (int r = 0; r < robotSelect.Length; r++)
