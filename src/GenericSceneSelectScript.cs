@@ -24,9 +24,7 @@ public class GenericSceneSelectScript : MonoBehaviour {
 	 
 	public void Update () { 
 		
-		bool enable = true;
-	 
-		if (guiTexture.enabled == enable){
+		if (guiTexture.enabled == true){
 	   
 	   
 			if (Input.touchCount > 0){

@@ -23,9 +23,7 @@ public class LastSceneScript : MonoBehaviour {
 	 
 	public void Update () { 
 		
-		bool enable = true;
-	 
-		if (guiTexture.enabled == enable){
+		if (guiTexture.enabled == true){
 	   
 	   
 			if (Input.touchCount > 0){

@@ -14,9 +14,7 @@ public class LoadGameScript2 : MonoBehaviour {
 	 
 	public void Update () { 
 		
-		bool enable = true;
-	 
-		if (guiTexture.enabled == enable){
+		if (guiTexture.enabled == true){
 	   
 	   
 			if (Input.touchCount > 0){

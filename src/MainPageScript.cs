@@ -13,9 +13,7 @@ public class MainPageScript : MonoBehaviour {
 	 
 	public void Update () { 
 		
-		bool enable = true;
-	 
-		if (guiTexture.enabled == enable){
+		if (guiTexture.enabled == true){
 	   
 	   
 			if (Input.touchCount > 0){
