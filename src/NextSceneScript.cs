@@ -31,9 +31,7 @@ public class NextSceneScript : MonoBehaviour {
 	
     public virtual void Update () {
 		
-		bool b = true;
-		
-		if(guiTexture.enabled == b && Input.touchCount > 0)
+		if(guiTexture.enabled == true && Input.touchCount > 0)
 		{
 			for (var i=0; i<Input.touchCount; i++)
 			{
