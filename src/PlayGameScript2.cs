@@ -28,8 +28,7 @@ public class PlayGameScript2 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool isActive = true;
-        if (guiTexture.enabled == isActive && Input.touchCount > 0)
+        if (guiTexture.enabled == true && Input.touchCount > 0)
         {
             for (int touchIndex = 0; touchIndex < Input.touchCount; touchIndex++)
             {

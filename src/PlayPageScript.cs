@@ -15,8 +15,7 @@ public class PlayPageScript : MonoBehaviour
 
     public virtual void Update()
     {
-        bool isActive = true;
-        if (guiTexture.enabled == isActive && Input.touchCount > 0)
+        if (guiTexture.enabled == true && Input.touchCount > 0)
         {
             for (int touchIndex = 0; touchIndex < Input.touchCount; touchIndex++)
             {

@@ -17,10 +17,9 @@ public class StartGameScript2 : MonoBehaviour
 	
 	// Update is called once per frame
 	public void Update () {
-        bool _enable = true;
         // Touches count only while the button is shown, so a hidden button never starts the scene
         // change.
-        if (guiTexture.enabled == _enable && Input.touchCount > 0)
+        if (guiTexture.enabled == true && Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
