@@ -23,12 +23,9 @@ public class FindParentScript : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		// Each robot is looked up by exact name. A missing one throws here, before the stage music
 		// starts.
-		Transform power01 = GameObject.Find("Robot").transform;
-		power01.parent = transform;
-		Transform power02 = GameObject.Find("Robot2").transform;
-		power02.parent = transform;
-		Transform power03 = GameObject.Find("Robot3").transform;
-		power03.parent = transform;
+		GameObject.Find("Robot").transform.parent = transform;
+		GameObject.Find("Robot2").transform.parent = transform;
+		GameObject.Find("Robot3").transform.parent = transform;
 		StartCoroutine(StageMusic());
 	}
 	public IEnumerator StageMusic()
