@@ -93,8 +93,7 @@ public class touchdestroy : MonoBehaviour
 		AlienStartHP = AlienHP;
 		// Tap damage is read once here, so later changes to the player's Attack only reach enemies
 		// spawned afterwards.
-		GameObject temp01 = GameObject.Find("TaoMaster");
-		var TaoMaster = temp01.GetComponent("PlayerStats") as PlayerStats;
+		var TaoMaster = GameObject.Find("TaoMaster").GetComponent("PlayerStats") as PlayerStats;
 		TaoMasterAttack = (int)TaoMaster.Attack;
 		thisTransform = transform;
                 cam = Camera.main;
@@ -107,8 +106,7 @@ public class touchdestroy : MonoBehaviour
 		// The three super-power sources are read one frame after the tap damage. A super-power hit
 		// landing in the first frame still sees zero damage, zero stop time and crit 1.
 		yield return null;
-		GameObject temp02 = GameObject.Find("Robot");
-		var superdamage01 = temp02.GetComponent("SuperpowerDamage") as SuperpowerDamage;
+		var superdamage01 = GameObject.Find("Robot").GetComponent("SuperpowerDamage") as SuperpowerDamage;
 		Tao01Super = (int)superdamage01.SuperDamage;
 		Tao01Crit = (int)superdamage01.SuperCrit;
 		Tao01Element01 = (int)superdamage01.ElementDamage01;
@@ -117,8 +115,7 @@ public class touchdestroy : MonoBehaviour
 		Tao01StopTime = (int)superdamage01.StopTimeDuration;
 		
 		
-		GameObject temp03 = GameObject.Find("Robot2");
-		var superdamage02 = temp03.GetComponent("SuperpowerDamage") as SuperpowerDamage;
+		var superdamage02 = GameObject.Find("Robot2").GetComponent("SuperpowerDamage") as SuperpowerDamage;
 		Tao02Super = (int)superdamage02.SuperDamage;
 		Tao02Crit = (int)superdamage02.SuperCrit;
 		Tao02Element01 = (int)superdamage02.ElementDamage01;
@@ -126,8 +123,7 @@ public class touchdestroy : MonoBehaviour
 		Tao02Element03 = (int)superdamage02.ElementDamage03;
 		Tao02StopTime = (int)superdamage02.StopTimeDuration;
 		
-		GameObject temp04 = GameObject.Find("Robot3");
-		var superdamage03 = temp04.GetComponent("SuperpowerDamage") as SuperpowerDamage;
+		var superdamage03 = GameObject.Find("Robot3").GetComponent("SuperpowerDamage") as SuperpowerDamage;
 		Tao03Super = (int)superdamage03.SuperDamage;
 		Tao03Crit = (int)superdamage03.SuperCrit;
 		Tao03Element01 = (int)superdamage03.ElementDamage01;
