@@ -598,8 +598,7 @@ public class touchdestroy : MonoBehaviour
 		
 	public virtual IEnumerator BulletDieAnimation()
         {
-		Transform abc = transform.FindChild(effectdie);
-		abc.animation.Play(effectdiename);
+		transform.FindChild(effectdie).animation.Play(effectdiename);
 		AudioSource.PlayClipAtPoint(zombiedie , transform.position );
 		yield return new WaitForSeconds(0.1f);
 		gameObject.SetActive(false);
@@ -622,8 +621,7 @@ public class touchdestroy : MonoBehaviour
 		  Transform backcollider = transform.FindChild( "backsidestop") ;
 		  backcollider.collider.enabled = false;
 		  
-		  Transform abc = transform.FindChild(effectdie);
-		  abc.animation.Play(effectdiename);
+		  transform.FindChild(effectdie).animation.Play(effectdiename);
 		  AudioSource.PlayClipAtPoint(zombiedie , transform.position );
 		  yield return new WaitForSeconds (animation["die"].length);
 		  
@@ -641,8 +639,7 @@ public class touchdestroy : MonoBehaviour
 	/// </summary>
 	public virtual void AlmostDieAnimation()
         {
-		Transform abc = transform.FindChild(effectBibu);
-		abc.animation.Play(effectBibuname);
+		transform.FindChild(effectBibu).animation.Play(effectBibuname);
 		if(EnableBerserk)
 			(gameObject.GetComponent(typeof(zombiehop)) as zombiehop).BerserkerMode();
 
@@ -685,8 +682,7 @@ public class touchdestroy : MonoBehaviour
 			AudioSource.PlayClipAtPoint(zombiehit , transform.position );
 			yield return new WaitForSeconds(0.25f);
 		
-			Transform abc2 = transform.FindChild(effectdie);
-			abc2.animation.Play(effectdiename);
+			transform.FindChild(effectdie).animation.Play(effectdiename);
 
 			AudioSource.PlayClipAtPoint(zombiedie , transform.position );
 		if(BonusMoney==true)
