@@ -100,8 +100,6 @@ public class zombiehop : MonoBehaviour {
 	}
 	
 	public IEnumerator jumpanimation() {
-		var a = true;
-		
 		while(true) {
 		
 				if (hopping){
@@ -113,7 +111,7 @@ public class zombiehop : MonoBehaviour {
 						yield return new WaitForSeconds(this.animation["jump"].length * Jumptraveltime);
 					}
 					
-					if (BerserkAnimation == a){
+					if (BerserkAnimation == true){
 						this.gameObject.animation.Play("berserk");
 						yield return new WaitForSeconds(this.animation["berserk"].length * Jumptraveltime);
 					}
@@ -128,7 +126,7 @@ public class zombiehop : MonoBehaviour {
 						Distancelimit = 1;
 					}
 						
-					if(BerserkAnimation == a){
+					if(BerserkAnimation == true){
 						Distancelimit = 0;
 						yield return new WaitForSeconds (JumpWeight);
 						this.gameObject.animation.Stop("berserk");
