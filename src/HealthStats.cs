@@ -152,34 +152,28 @@ public class HealthStats : MonoBehaviour {
 			// Warning icon sizes by band: above 50% it is 10x10, from 30% to 50% it is 3x3, and
 			// below 30% it is 2.55x2.
 			if (healthPercentage > 50){
-				int n = 10;
 				Vector3 t = healthwarning.localScale;
-				t.x = n;
+				t.x = 10;
 				healthwarning.localScale = t;
-				int x = 10;
 				Vector3 y = healthwarning.localScale;
-				y.y = x;
+				y.y = 10;
 				healthwarning.localScale = y;
 			}
 			if (healthPercentage >= 30 && healthPercentage <= 50){
-				int z = 3;
 				Vector3 scale = healthwarning.localScale;
-				scale.x = z;
+				scale.x = 3;
 				healthwarning.localScale = scale;
-				int by = 3;
 				Vector3 keygui = healthwarning.localScale;
-				keygui.y = by;
+				keygui.y = 3;
 				healthwarning.localScale = keygui;
 			}
 			
 			if (healthPercentage < 30){
-				float id = 2.55f;
 				Vector3 foo = healthwarning.localScale;
-				foo.x = id;
+				foo.x = 2.55f;
 				healthwarning.localScale = foo;
-				int inty = 2;
 				Vector3 bee = healthwarning.localScale;
-				bee.y = inty;
+				bee.y = 2;
 				healthwarning.localScale = bee;
 			}
 		}
@@ -187,9 +181,8 @@ public class HealthStats : MonoBehaviour {
 		// At 0 or below the bar is collapsed to width 0 and not set to a negative scale.
 		if (drophealth <= 0){
 			healthPercentage = drophealth / starthealth * 100;
-			int on = 0;
 			Vector3 or = healthBar.localScale;
-			or.x = on;
+			or.x = 0;
 			healthBar.localScale = or;
 		}
 	}
@@ -220,34 +213,28 @@ public class HealthStats : MonoBehaviour {
 		// The icon bands match Deductlife, and they are applied here even when health is still 0
 		// or below.
 		if (healthPercentage > 50){
-			int x = 10;
 			Vector3 y = healthwarning.localScale;
-			y.x = x;
+			y.x = 10;
 			healthwarning.localScale = y;
-			int z = 10;
 			Vector3 scale = healthwarning.localScale;
-			scale.y = z;
+			scale.y = 10;
 			healthwarning.localScale = scale;
 		}
 		if (healthPercentage >= 30 && healthPercentage <= 50){
-			int by = 3;
 			Vector3 keygui = healthwarning.localScale;
-			keygui.x = by;
+			keygui.x = 3;
 			healthwarning.localScale = keygui;
-			int id = 3;
 			Vector3 foo = healthwarning.localScale;
-			foo.y = id;
+			foo.y = 3;
 			healthwarning.localScale = foo;
 		}
 		
 		if (healthPercentage < 30){
-			float inty = 2.55f;
 			Vector3 bee = healthwarning.localScale;
-			bee.x = inty;
+			bee.x = 2.55f;
 			healthwarning.localScale = bee;
-			int on = 2;
 			Vector3 or = healthwarning.localScale;
-			or.y = on ;
+			or.y = 2 ;
 			healthwarning.localScale = or ;
 		} 
 	}
