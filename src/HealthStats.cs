@@ -152,38 +152,38 @@ public class HealthStats : MonoBehaviour {
 			// Warning icon sizes by band: above 50% it is 10x10, from 30% to 50% it is 3x3, and
 			// below 30% it is 2.55x2.
 			if (healthPercentage > 50){
-				Vector3 t = healthwarning.localScale;
-				t.x = 10;
-				healthwarning.localScale = t;
-				Vector3 y = healthwarning.localScale;
-				y.y = 10;
-				healthwarning.localScale = y;
+				Vector3 scalex = healthwarning.localScale;
+				scalex.x = 10;
+				healthwarning.localScale = scalex;
+				Vector3 scaley = healthwarning.localScale;
+				scaley.y = 10;
+				healthwarning.localScale = scaley;
 			}
 			if (healthPercentage >= 30 && healthPercentage <= 50){
-				Vector3 scale = healthwarning.localScale;
-				scale.x = 3;
-				healthwarning.localScale = scale;
-				Vector3 keygui = healthwarning.localScale;
-				keygui.y = 3;
-				healthwarning.localScale = keygui;
+				Vector3 scalex = healthwarning.localScale;
+				scalex.x = 3;
+				healthwarning.localScale = scalex;
+				Vector3 scaley = healthwarning.localScale;
+				scaley.y = 3;
+				healthwarning.localScale = scaley;
 			}
 			
 			if (healthPercentage < 30){
-				Vector3 foo = healthwarning.localScale;
-				foo.x = 2.55f;
-				healthwarning.localScale = foo;
-				Vector3 bee = healthwarning.localScale;
-				bee.y = 2;
-				healthwarning.localScale = bee;
+				Vector3 scalex = healthwarning.localScale;
+				scalex.x = 2.55f;
+				healthwarning.localScale = scalex;
+				Vector3 scaley = healthwarning.localScale;
+				scaley.y = 2;
+				healthwarning.localScale = scaley;
 			}
 		}
 		
 		// At 0 or below the bar is collapsed to width 0 and not set to a negative scale.
 		if (drophealth <= 0){
 			healthPercentage = drophealth / starthealth * 100;
-			Vector3 or = healthBar.localScale;
-			or.x = 0;
-			healthBar.localScale = or;
+			Vector3 barscale = healthBar.localScale;
+			barscale.x = 0;
+			healthBar.localScale = barscale;
 		}
 	}
 	
@@ -213,29 +213,29 @@ public class HealthStats : MonoBehaviour {
 		// The icon bands match Deductlife, and they are applied here even when health is still 0
 		// or below.
 		if (healthPercentage > 50){
-			Vector3 y = healthwarning.localScale;
-			y.x = 10;
-			healthwarning.localScale = y;
-			Vector3 scale = healthwarning.localScale;
-			scale.y = 10;
-			healthwarning.localScale = scale;
+			Vector3 scalex = healthwarning.localScale;
+			scalex.x = 10;
+			healthwarning.localScale = scalex;
+			Vector3 scaley = healthwarning.localScale;
+			scaley.y = 10;
+			healthwarning.localScale = scaley;
 		}
 		if (healthPercentage >= 30 && healthPercentage <= 50){
-			Vector3 keygui = healthwarning.localScale;
-			keygui.x = 3;
-			healthwarning.localScale = keygui;
-			Vector3 foo = healthwarning.localScale;
-			foo.y = 3;
-			healthwarning.localScale = foo;
+			Vector3 scalex = healthwarning.localScale;
+			scalex.x = 3;
+			healthwarning.localScale = scalex;
+			Vector3 scaley = healthwarning.localScale;
+			scaley.y = 3;
+			healthwarning.localScale = scaley;
 		}
 		
 		if (healthPercentage < 30){
-			Vector3 bee = healthwarning.localScale;
-			bee.x = 2.55f;
-			healthwarning.localScale = bee;
-			Vector3 or = healthwarning.localScale;
-			or.y = 2 ;
-			healthwarning.localScale = or ;
+			Vector3 scalex = healthwarning.localScale;
+			scalex.x = 2.55f;
+			healthwarning.localScale = scalex;
+			Vector3 scaley = healthwarning.localScale;
+			scaley.y = 2 ;
+			healthwarning.localScale = scaley ;
 		} 
 	}
 	
