@@ -89,7 +89,6 @@ public class enemyRespawn : UnityEngine.MonoBehaviour
                     // Clearing spawning stops the range checks above. After this, a spawn follows
                     // every half second while both flags stay true, until the count runs out.
                     spawning = false;
-                    var spawnPosition = this.transform.position;
                     yield return new UnityEngine.WaitForSeconds(0.5f);
                     if (zombiespawned)
                     {
