@@ -67,7 +67,7 @@ public class SpecialShootScript : MonoBehaviour
     {
         // True once Time.time has passed startTime, that is, shootInterval seconds after the last
         // ResetTime.
-        return (startTime - Time.time >= 0 ? 0 : 1) != 0;
+        return startTime - Time.time < 0;
     }
     public virtual void Update()
     {
