@@ -227,22 +227,22 @@ public class InGameChat : MonoBehaviour {
             // Every per-page array (characterChat, the three animation lists, nextcamera,
             // cameraplaylist, soundperpage, blocktime) is indexed by AddNum and needs at least
             // TotalPages + 1 entries when its feature is enabled.
-            GameText.text = characterChat[0 + AddNum];
-            characterlist[0].animation.Play(animationlistHero[0 + AddNum]);
-            characterlist[1].animation.Play(animationlistGirl[0 + AddNum]);
+            GameText.text = characterChat[AddNum];
+            characterlist[0].animation.Play(animationlistHero[AddNum]);
+            characterlist[1].animation.Play(animationlistGirl[AddNum]);
             if (EnableThirdCharacter == true)
-                characterlist[2].animation.Play(animationlistThird[0 + AddNum]);
+                characterlist[2].animation.Play(animationlistThird[AddNum]);
             if (EnableCamera == true)
             {
-                cameramain.transform.position = nextcamera[0 + AddNum].transform.position;
-                cameramain.transform.rotation = nextcamera[0 + AddNum].transform.rotation;
-                cameramain.animation.Play(cameraplaylist[0 + AddNum]);
+                cameramain.transform.position = nextcamera[AddNum].transform.position;
+                cameramain.transform.rotation = nextcamera[AddNum].transform.rotation;
+                cameramain.animation.Play(cameraplaylist[AddNum]);
             }
             if (EnableSoundPerPage == true)
-                AudioSource.PlayClipAtPoint(soundperpage[0 + AddNum], transform.position);
+                AudioSource.PlayClipAtPoint(soundperpage[AddNum], transform.position);
 
             if (EnableBlockMessage == true)
-                yield return new WaitForSeconds(blocktime[0 + AddNum]);
+                yield return new WaitForSeconds(blocktime[AddNum]);
 
             yield return null;
             // Taps arriving during the block wait start coroutines that exit at once, because

@@ -65,11 +65,11 @@ public class RandomChat : MonoBehaviour
         {
             // Lines alternate boy then girl, two per pass, so chattext01 needs at least
             // chat01limit entries, rounded up to even.
-            boychatbox.guiText.text = chattext01[0 + addnum];
+            boychatbox.guiText.text = chattext01[addnum];
             yield return new WaitForSeconds(3);
             boychatbox.guiText.text = string.Empty;
             ++addnum;
-            girlchatbox.guiText.text = chattext01[0 + addnum];
+            girlchatbox.guiText.text = chattext01[addnum];
             yield return new WaitForSeconds(3);
             girlchatbox.guiText.text = string.Empty;
             ++addnum;

@@ -86,7 +86,7 @@ public class SpecialShootScript : MonoBehaviour
         {
             // n is 0 until a potion runs out, then 1, so an empty potion keeps showing the
             // recharging texture even when ready.
-            this.gameObject.guiTexture.texture = rechargebutton[0 + n];
+            this.gameObject.guiTexture.texture = rechargebutton[n];
             if (block)
             {
                 healthBar.localScale = new Vector3(0, healthBar.localScale.y, healthBar.localScale.z);
