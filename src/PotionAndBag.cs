@@ -9,7 +9,7 @@ public class PotionAndBag : UnityEngine.MonoBehaviour
     public int amountpotion;
     public bool EnableBagpack;
     private PlayerStats playerstats;
-    private UnityEngine.GameObject PlayerStats;
+    private UnityEngine.GameObject taomaster;
     public int addtalisman;
     public int amountbag;
     public UnityEngine.Texture[] itemtexture;
@@ -102,8 +102,8 @@ public class PotionAndBag : UnityEngine.MonoBehaviour
                         }
                 // The bag button needs the player's stats object, found by its scene name
                 // "TaoMaster"; the potion button uses the "Health" object instead.
-                this.PlayerStats = UnityEngine.GameObject.Find("TaoMaster");
-                playerstats = this.PlayerStats.GetComponent("PlayerStats") as PlayerStats;
+                this.taomaster = UnityEngine.GameObject.Find("TaoMaster");
+                playerstats = this.taomaster.GetComponent("PlayerStats") as PlayerStats;
                 infoTEXT.guiText.text = "x" + amountbag;
             }
     }
